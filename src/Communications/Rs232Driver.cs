@@ -9,7 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Engineer;
 using Engineer.Dock;
-using Engineer.Static;
+using static Engineer.Static;
 using Timer = System.Threading.Timer;
 
 #endregion

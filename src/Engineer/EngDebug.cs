@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Engineer.Dock;
-using Engineer.Static;
+using static Engineer.Static;
 
 namespace Engineer
 {

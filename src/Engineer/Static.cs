@@ -6,17 +6,14 @@ using Engineer.Forms;
 using System.Diagnostics;
 using Engineer.Communications;
 using Engineer.Data.General;
-using Engineer.Data.Presets.General;
 using Engineer.Data.Presets.Scheduler;
 using Engineer.Tools;
-using Engineer.View;
 using Tools;
 using gma.System.Windows;
 using System.Threading;
 using System.IO.Ports;
 using System.Linq;
 using Engineer.Data.BasscreatorData;
-using Engineer.Data.Presets.PlayerData;
 
 namespace Engineer
 {
@@ -149,12 +146,12 @@ namespace Engineer
       }
       set
       {
-        // Subscribers are notified before the new pool is stored, so a handler that reads
-        // PresetPool still sees the old pool.
+        // The new pool is stored before subscribers are notified, so a handler that reads
+        // PresetPool sees the new pool.
+        _presetPool = value;
         if (_poolChanged != null)
           _poolChanged(null, EventArgs.Empty);
-        _presetPool = value;
-        
+
       }
     }
 

@@ -9,7 +9,6 @@ namespace Engineer.Communications
     using System.Text;
     using System.Threading;
     using System.Windows.Forms;
-    using Torvora.Core;
     using Torvora.Engineer;
     using global::Communications;
     using Engineer.Data;
@@ -133,7 +132,7 @@ namespace Engineer.Communications
 
             ThreadStart thread_start = new ThreadStart(this.DataHandleThread);
 
-            if (ReaderThread != null && !ReaderThread.IsAlive)
+            if (ReaderThread != null && ReaderThread.IsAlive)
             {
                 while (ReaderThread.IsAlive) { stopReader = true; }
                 stopReader = false;
@@ -2229,9 +2228,9 @@ namespace Engineer.Communications
             {
                 return;
             }
-            Static.Workspace.EngineerAdvancedData.Leveller.SetLevel(this, (int)(data[2]));
-            Static.Workspace.EngineerAdvancedData.GetDEQ(DeqType.Low).SetLevel(this, (int)(data[4]));
-            Static.Workspace.EngineerAdvancedData.GetDEQ(DeqType.High).SetLevel(this, (int)(data[5]));
+            Static.Workspace.EngineerAdvancedData.Leveller.SetLevel(this, data[2]);
+            Static.Workspace.EngineerAdvancedData.GetDEQ(DeqType.Low).SetLevel(this, data[4]);
+            Static.Workspace.EngineerAdvancedData.GetDEQ(DeqType.High).SetLevel(this, data[5]);
         }
 
         public event _NewTimeReceivedHandle DateTimeReceived;

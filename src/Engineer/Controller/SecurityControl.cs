@@ -1,17 +1,9 @@
 using System;
 using Engineer;
-using Engineer.Data.Communication;
-using Engineer.Data.Sensors;
 using Engineer.Data;
-using Engineer.Communication;
-using Engineer.Data.IO;
 using Engineer.Controller;
-using Engineer.Data.Counters;
 using Engineer.Wizzards;
-using Engineer.Wizzards.Notification;
-using Engineer.Data.Alarms;
 using System.Windows.Forms;
-using Engineer.Communication.Protocol;
 using Engineer.Data.Security;
 
 namespace Engineer.Controller
@@ -101,7 +93,7 @@ namespace Engineer.Controller
             level--;
             _passwords[level] = pass;
             Static.Communication.protocolHandler.SendNewPassword(level, pass);
-            if (level == AccessLevel.Value)
+            if (level + 1 == AccessLevel.Value)
             {
                 Static.Communication.protocolHandler.RequestUserAuthentication(true);
             }

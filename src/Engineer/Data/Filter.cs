@@ -107,7 +107,7 @@ namespace Engineer.Data
             {
                 case Torvora.Engineer.FilterType.BandPass:
                     // Coefficients and responses always use a fixed 48000 Hz sample rate.
-                    DspMath.CalculateBandPassCoefficients(out b0, out b1, out b2, out a0, out a1, out a2, Frequency.Value, Q.Value, 48000f, this);
+                    DspMath.CalculateBandPassCoefficients(ref b0, ref b1, ref b2, ref a0, ref a1, ref a2, Frequency.Value, Q.Value, 48000f, this);
                     // Keeps the stored gain at nullDbEqGain, since band pass takes no gain.
                     setGain(0, this);
                     for (int i = 0; i < Torvora.Engineer.Constants.FrequencyDomain.Length; i++)
@@ -116,7 +116,7 @@ namespace Engineer.Data
                     }
                     break;
                 case Torvora.Engineer.FilterType.BandReject:
-                    DspMath.CalculateBandRejectCoefficients(out b0, out b1, out b2, out a0, out a1, out a2, Frequency.Value, Q.Value, 48000f, this);
+                    DspMath.CalculateBandRejectCoefficients(ref b0, ref b1, ref b2, ref a0, ref a1, ref a2, Frequency.Value, Q.Value, 48000f, this);
                     setGain(0, this);
                     for (int i = 0; i < Torvora.Engineer.Constants.FrequencyDomain.Length; i++)
                     {
@@ -124,21 +124,21 @@ namespace Engineer.Data
                     }
                     break;
                 case Torvora.Engineer.FilterType.Bell:
-                    DspMath.CalculateBellCoefficients(out b0, out b1, out b2, out a0, out a1, out a2, Frequency.Value, Q.Value, Gain.Value, 48000f, this);
+                    DspMath.CalculateBellCoefficients(ref b0, ref b1, ref b2, ref a0, ref a1, ref a2, Frequency.Value, Q.Value, Gain.Value, 48000f, this);
                     for (int i = 0; i < Torvora.Engineer.Constants.FrequencyDomain.Length; i++)
                     {
                         spectrum[i] += DspMath.GainAtFrequency(b0, b1, b2, a0, a1, a2, Torvora.Engineer.Constants.FrequencyDomain[i], 48000f);
                     }
                     break;
                 case Torvora.Engineer.FilterType.LowShelf:
-                    DspMath.CalculateLowShelfCoefficients(out b0, out b1, out b2, out a0, out a1, out a2, Frequency.Value, S.Value, Gain.Value, 48000f, this);
+                    DspMath.CalculateLowShelfCoefficients(ref b0, ref b1, ref b2, ref a0, ref a1, ref a2, Frequency.Value, S.Value, Gain.Value, 48000f, this);
                     for (int i = 0; i < Torvora.Engineer.Constants.FrequencyDomain.Length; i++)
                     {
                         spectrum[i] += DspMath.GainAtFrequency(b0, b1, b2, a0, a1, a2, Torvora.Engineer.Constants.FrequencyDomain[i], 48000f);
                     }
                     break;
                 case Torvora.Engineer.FilterType.HighShelf:
-                    DspMath.CalculateHighShelfCoefficients(out b0, out b1, out b2, out a0, out a1, out a2, Frequency.Value, S.Value, Gain.Value, 48000f, this);
+                    DspMath.CalculateHighShelfCoefficients(ref b0, ref b1, ref b2, ref a0, ref a1, ref a2, Frequency.Value, S.Value, Gain.Value, 48000f, this);
                     for (int i = 0; i < Torvora.Engineer.Constants.FrequencyDomain.Length; i++)
                     {
                         spectrum[i] += DspMath.GainAtFrequency(b0, b1, b2, a0, a1, a2, Torvora.Engineer.Constants.FrequencyDomain[i], 48000f);
@@ -147,7 +147,7 @@ namespace Engineer.Data
                 // All-pass and bypass leave the spectrum at the zeros set above; only the phase
                 // below reflects them.
                 case Torvora.Engineer.FilterType.AllPass:
-                    DspMath.CalculateAllPassCoefficients(out b0, out b1, out b2, out a0, out a1, out a2, Frequency.Value, this.Q.Value, this.Gain.Value, 48000f, this);
+                    DspMath.CalculateAllPassCoefficients(ref b0, ref b1, ref b2, ref a0, ref a1, ref a2, Frequency.Value, this.Q.Value, this.Gain.Value, 48000f, this);
                     break;
                 case Torvora.Engineer.FilterType.Bypass:
                     break;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Engineer.Data.ValueTypes;
 using Engineer.Data.General;
-using Engineer.Communication;
 
 
 namespace Engineer.Data

@@ -1,5 +1,4 @@
 using System;
-using Engineer.Layer;
 using Engineer.Data.OutputData;
 using System.Runtime.Serialization;
 using Engineer.Data.Engineer;
@@ -90,15 +89,15 @@ namespace Engineer.Data
 
         public GainNode GetInputNode(int index)
         {	
-            GainNode returnValue = Layer.Static.Workspace.RoutingData.InputNode(index);
+            GainNode returnValue = Static.Workspace.RoutingData.InputNode(index);
 
             // Nodes 130 to 135 are always marked routed. Sending is paused so that setting the
             // flag does not send data to the device.
             if ((index >= 130) && (index <= 135))
             {
-                Layer.Static.Communication.protocolHandler.ComDriver.CanSend = false;
+                Static.Communication.protocolHandler.ComDriver.CanSend = false;
                 returnValue.Routed.Value = true;
-                Layer.Static.Communication.protocolHandler.ComDriver.CanSend = true;
+                Static.Communication.protocolHandler.ComDriver.CanSend = true;
             }
 
             return returnValue;

@@ -49,6 +49,7 @@ namespace Engineer.Data {
                 if(this._linkData == null) {
                     this._linkData = new LinkData.LinkData();
                 }
+                this._linkData.Owner = this;
                 return this._linkData;
             }
         }

@@ -25,7 +25,7 @@ namespace Engineer.Data
             RaiseListChangedEvents = true;
         }
         [NonSerialized]
-        internal NotifiedValue<String> ActivePreset = default(NotifiedValue<string>);
+        internal NotifiedValue<String> ActivePreset = new NotifiedValue<string>();
         internal ProjectData ProjectData = new ProjectData();
         internal PresetData Workspace = new PresetData();
 
@@ -45,9 +45,10 @@ namespace Engineer.Data
             {
                 pp = formatter.Deserialize(stream) as PresetPool;
                 stream.Close();
+                if (pp != null) pp.ActivePreset = new NotifiedValue<string>();
 
                 //Make the output UI-Data objects aware of the existence of the j-data
-                Static.Workspace.LinkData.EngageAll();
+                pp.Workspace.LinkData.EngageAll();
                 return pp;
             }
             catch (System.Exception) //File is not a valid project file
@@ -65,6 +66,7 @@ namespace Engineer.Data
         internal void SaveToFile(String filename)
         {
             Stream filebuffer = FileTools.GetFileStream(filename, FileMode.Create);
+            if (filebuffer == null) return;
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter =
                 new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
             try

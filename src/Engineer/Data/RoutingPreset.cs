@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Remoting.Contexts;
 using Engineer.Data.Engineer;
-using Engineer.Data.Speakers;
 using Engineer.Tools;
 using Engineer.Data.ValueTypes;
 using Engineer.Data.OutputData;

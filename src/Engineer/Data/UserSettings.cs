@@ -17,7 +17,7 @@ namespace Engineer.Data
         public int AutoConnectPort = 1;
         public bool AutoSync = true;
         public bool firstTime = false;
-        public Wizzards.SyncDirection DefaultSyncDirection = Engineer.Wizzards.SyncDirection.FromHardware;
+        public Wizzards.SyncDirection DefaultSyncDirection = global::Engineer.Wizzards.SyncDirection.FromHardware;
         public System.Drawing.Drawing2D.SmoothingMode smoothing_mode = System.Drawing.Drawing2D.SmoothingMode.HighSpeed;
 
         /// <summary>

@@ -24,6 +24,7 @@ namespace Engineer.Tools
             _time = dt;
             // The first tick lands on the next whole minute. At second 45 the due time is 1000 *
             // (60 - 45) = 15000 ms, then every 60000 ms.
+            if (_timer != null) _timer.Dispose();
             _timer = new Timer(_cb, null, 1000 * (60 - dt.Second), 60000);
             OnClockChanged();
         }

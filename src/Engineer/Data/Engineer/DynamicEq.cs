@@ -2,12 +2,8 @@ using System;
 using Engineer.Tools;
 using Engineer.EngControls;
 using Engineer.Data.ValueTypes;
-using Engineer.Data.Interface;
-using Engineer.Views.Engineer;
-using Engineer.Data.HiQnet;
 using System.ComponentModel;
 using Engineer.Data.General;
-using Engineer.Data.Monitoring;
 
 namespace Engineer.Data.Engineer
 {

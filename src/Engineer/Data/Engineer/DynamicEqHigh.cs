@@ -2,9 +2,6 @@ using System;
 using Engineer.Tools;
 using Engineer.EngControls;
 using Engineer.Data.ValueTypes;
-using Engineer.Data.Interface;
-using Engineer.Views.Engineer;
-using Engineer.Data.Monitoring;
 
 namespace Engineer.Data.Engineer
 {

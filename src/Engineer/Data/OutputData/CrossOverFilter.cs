@@ -117,7 +117,7 @@ namespace Engineer.Data.OutputData
                 return;
             if (CanSend)
             {
-                Layer.Static.Communication.protocolHandler.SendCrossOverData(this,this);
+                Static.Communication.protocolHandler.SendCrossOverData(this,this);
             }
         }
 

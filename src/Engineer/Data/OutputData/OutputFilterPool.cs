@@ -12,7 +12,7 @@ namespace Engineer.Data.OutputData {
 
 		public void HookAll() {
 			foreach ( IBaseDataContainer i in Values ) {
-				var filter = i as Data.OutputData.Filter;
+				var filter = i as Filter;
 				filter.HookMembers();
 			}
 		}
@@ -59,7 +59,7 @@ namespace Engineer.Data.OutputData {
 
 		public override void SendData() {
 			foreach ( IBaseDataContainer i in Values ) {
-				Data.OutputData.Filter filter = i as Data.OutputData.Filter;
+				Filter filter = i as Filter;
 
 				while ( !filter.CanSend ) {
 					filter.CanSend = true;

@@ -170,7 +170,7 @@ namespace Engineer.Data.OutputData
             }
         }
 
-        internal Engineer.Data.General.Limiter GetOutputLimiter(int _channel)
+        internal global::Engineer.Data.General.Limiter GetOutputLimiter(int _channel)
         {
             // Channels are 1-based, limiter indexes 0-based: channel 1 gives index 0, channel 8
             // gives index 7.
@@ -199,14 +199,14 @@ namespace Engineer.Data.OutputData
                 }
                 if (outputLimiters.ContainsKey(index))
                 {
-                    return outputLimiters[index] as Engineer.Data.General.Limiter;
+                    return outputLimiters[index] as global::Engineer.Data.General.Limiter;
                 }
 
                 else
                 {
 
-                    Engineer.Data.General.Limiter newNode;
-                    newNode = new Engineer.Data.General.Limiter(index);
+                    global::Engineer.Data.General.Limiter newNode;
+                    newNode = new global::Engineer.Data.General.Limiter(index);
 
                     outputLimiters.Add(index, newNode);
                     return newNode;
@@ -229,7 +229,7 @@ namespace Engineer.Data.OutputData
         }
         foreach (int i in outputLimiters.Keys)
         {
-          newData.outputLimiters.Add(i, (outputLimiters[i].Clone() as Engineer.Data.General.Limiter));
+          newData.outputLimiters.Add(i, (outputLimiters[i].Clone() as global::Engineer.Data.General.Limiter));
         }
 
         foreach (int i in phaseDelay.Keys)
@@ -297,7 +297,7 @@ namespace Engineer.Data.OutputData
       {
         node.UnHook();
       }
-      foreach (Engineer.Data.General.Limiter node in outputLimiters.Values)
+      foreach (global::Engineer.Data.General.Limiter node in outputLimiters.Values)
       {
         node.UnHook();
       }

@@ -1,9 +1,6 @@
 using System;
-using Engineer.Data.Interface;
 using Engineer.Data.ValueTypes;
 using Engineer.Data.General;
-using Engineer.Data.HiQnet;
-using Engineer.Data.General.CommunicationDispatcher;
 
 namespace Engineer.Data.OutputData
 {

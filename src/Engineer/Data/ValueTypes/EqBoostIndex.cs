@@ -1,5 +1,4 @@
 using System;
-using Engineer.Data.Interface;
 using Engineer.Data.ValueTypes;
 using Engineer.Properties;
 using Engineer.Data.Engineer;

@@ -1,10 +1,7 @@
 using System;
-using Engineer.Data.Interface;
 using Engineer.Data.ValueTypes;
 using Engineer.Data.Engineer;
-using Engineer.Views.Routing;
 using Engineer.Properties;
-using Engineer.Data.Monitoring;
 using System.Windows;
 
 namespace Engineer.Data.ValueTypes

@@ -1,9 +1,7 @@
 using System;
-using Engineer.Data.Interface;
 using Engineer.Data.ValueTypes;
 using Engineer.Properties;
 using Engineer.Data.Engineer;
-using Engineer.Views.Engineer;
 
 namespace Engineer.Data.ValueTypes
 {

@@ -1,8 +1,6 @@
 using System;
 using Engineer.Data.ValueTypes;
-using Engineer.Data.Monitoring;
 using Engineer.Data.Engineer;
-using Engineer.Views.Routing;
 using System.Windows;
 using Engineer.Properties;
 

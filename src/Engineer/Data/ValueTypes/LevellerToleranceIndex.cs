@@ -1,9 +1,6 @@
 using System;
-using Engineer.Data.Interface;
 using Engineer.Data.ValueTypes;
-using Engineer.Views.Engineer;
 using Engineer.Properties;
-using Engineer.Data.HiQnet;
 using Engineer.Data.Engineer;
 
 namespace Engineer.Data.ValueTypes

@@ -1,0 +1,8 @@
+namespace Engineer.Data.Engineer
+{
+    public enum DeqType
+    {
+        Low,
+        High
+    }
+}

@@ -1,0 +1,121 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Engineer.Dock
+{
+    /// <summary>
+    /// The main window: the menus, the pages of the editor and the status bar.
+    /// </summary>
+    public partial class MainForm : Form
+    {
+        /// <summary>
+        /// Enables or disables editing, e.g. while a project is sent to or read from the unit.
+        /// </summary>
+        internal Action<bool> enabler;
+
+        private string _pendingStatus;
+
+        public MainForm()
+        {
+            InitializeComponent();
+            Text = Static.VersionString;
+            enabler = on =>
+            {
+                menu.Enabled = on;
+                tabs.Enabled = on;
+            };
+        }
+
+        /// <summary>
+        /// Binds every page again to the current preset pool and workspace, then binds the
+        /// workspace to the unit, so that an edit redraws its page and is sent once.
+        /// </summary>
+        public void BindAll()
+        {
+            Static.Workspace.UnHook();
+            Static.Workspace.BassCreatorData.UnHook();
+            Static.Workspace.EngineerSimpleData.UnHook();
+            Static.PresetPool.ProjectData.UnHook();
+            Static.Workspace.LinkData.EngageAll();
+
+            Static.FormsPool.BindBoundForms();
+
+            Static.Workspace.BindToComdriver();
+            Static.PresetPool.ProjectData.BindToComdriver();
+        }
+
+        /// <summary>
+        /// Shows a text in the status bar; safe from any thread, and never throws.
+        /// </summary>
+        public void SetStatusLabel(string text)
+        {
+            ShowText(lbl_status, text);
+        }
+
+        /// <summary>
+        /// Shows the port's state in the status bar; safe from any thread.
+        /// </summary>
+        public void SetComLabel(string text)
+        {
+            ShowText(lbl_com, text);
+        }
+
+        private void ShowText(ToolStripStatusLabel label, string text)
+        {
+            try
+            {
+                if (IsDisposed) return;
+                if (!IsHandleCreated)
+                {
+                    if (label == lbl_status) _pendingStatus = text;
+                    return;
+                }
+                if (InvokeRequired)
+                    BeginInvoke(new MethodInvoker(() => label.Text = text));
+                else
+                    label.Text = text;
+            }
+            catch (Exception) { }
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (_pendingStatus != null) lbl_status.Text = _pendingStatus;
+        }
+
+        /// <summary>
+        /// Selects the page with this name, in any tab control of the window, together with the
+        /// pages that hold it.
+        /// </summary>
+        public TabPage SelectTab(string name)
+        {
+            return SelectTab(this, name);
+        }
+
+        private static TabPage SelectTab(Control parent, string name)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                TabPage found = null;
+                if (c is TabPage && c.Name == name)
+                    found = c as TabPage;
+                else
+                    found = SelectTab(c, name);
+                if (found != null)
+                {
+                    if (c is TabPage)
+                        ((TabControl)c.Parent).SelectedTab = c as TabPage;
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        private void mi_exit_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+    }
+}
