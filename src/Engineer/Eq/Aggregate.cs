@@ -121,7 +121,7 @@ namespace Engineer.Eq
                         {
                             _spectra[aggr][i] += eq_filter.GetSpectrum()[i];
                             if (_showPhaseShift)
-                                if (eq_filter.FilterType.Value != FilterType.BYPASS)
+                                if (eq_filter.FilterType.Value != FilterType.Bypass)
                                     _phase_spectra[aggr][i] += eq_filter.GetPhaseSpectrum()[i];
                         }
 
@@ -130,7 +130,7 @@ namespace Engineer.Eq
                         {
                             _spectra[aggr][i] += xover_filter.GetSpectrum()[i];
                             if (_showPhaseShift)
-                                if (xover_filter.FilterType.Value != FilterType.BYPASS)
+                                if (xover_filter.FilterType.Value != FilterType.Bypass)
                                     _phase_spectra[aggr][i] += xover_filter.GetPhaseSpectrum()[i];
                         }
                     }//is_Enabled

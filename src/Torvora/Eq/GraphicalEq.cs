@@ -5,22 +5,18 @@ using System.Windows.Forms;
 using System.Drawing;
 using Torvora.Engineer;
 using Engineer.Data.OutputData;
-using Engineer.Data.OutputData.Filters;
 using Engineer.Forms;
-using Engineer.Static;
+using static Engineer.Static;
 using Engineer.Tools;
 using Engineer.Data;
 using Torvora.Engineer;
 using Engineer.Data.OutputData;
-using Engineer.Data.OutputData.Filters;
 using Engineer.Forms;
-using Engineer.Static;
 using Engineer.Tools;
 using Engineer.Data;
 
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
-using Engineer.Data.OutputData.Filters;
 
 using Filter = Engineer.Data.OutputData.BaseFilter;
 
@@ -528,7 +524,7 @@ namespace Torvora.Eq
 
             try
             {
-                e.Graphics.SmoothingMode = UserSettings.smoothing_mode;
+                e.Graphics.SmoothingMode = global::Engineer.Static.UserSettings.smoothing_mode;
             }
             catch (NullReferenceException)
             {
