@@ -214,7 +214,7 @@ namespace Engineer.Forms {
             this.Controls.Add(this.tableLayoutPanel1);
             this.Margin = new System.Windows.Forms.Padding(4);
             this.Name = "ChannelUi";
-            this.SecurityLevel = ((Engineer.UIComponents.Base.BaseUIComponent.SecurityLevels)((Engineer.UIComponents.Base.BaseUIComponent.SecurityLevels.Offline | Engineer.UIComponents.Base.BaseUIComponent.SecurityLevels.Online)));
+            this.SecurityLevel = 0;
             this.Size = new System.Drawing.Size(1063, 967);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.tableLayoutPanel1.PerformLayout();

@@ -520,7 +520,7 @@ namespace Engineer.Forms
 			this.grid.Margin = new System.Windows.Forms.Padding(0);
 			this.grid.MaximumSize = new System.Drawing.Size(330, 334);
 			this.grid.Name = "grid";
-			this.grid.SecurityLevel = ((short)(0));
+			this.grid.SecurityLevel = ((ushort)(0));
 			this.grid.Size = new System.Drawing.Size(330, 332);
 			this.grid.TabIndex = 0;
 			// 

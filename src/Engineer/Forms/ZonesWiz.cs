@@ -2,9 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Engineer.EngControls.Binding;
 using Engineer.EngControls.UserControls;
-using Engineer.Host;
-using Engineer.Static;
-using Engineer.Wrappers;
+using static Engineer.Static;
 
 namespace Engineer.Forms
 {

@@ -9,8 +9,7 @@ using Engineer.Dock;
 using Engineer.EngControls.Base;
 using Engineer.EngControls.UserControls;
 using Glass;
-using Static;
-using Formnames = Static.Formnames;
+using static Engineer.Static;
 
 namespace Engineer.Wizzards
 {
@@ -1211,7 +1210,7 @@ namespace Engineer.Wizzards
             output_table.SuspendLayout();
             foreach ( System.Windows.Forms.Control con in output_table.Controls )
             {
-                Button b = con as Button;
+                CheckBox b = con as CheckBox;
                 if ( b != null && b.Tag != null )
                 {
                     // Tags hold channel numbers "1" to "8". A non-numeric Tag throws
@@ -1258,7 +1257,7 @@ namespace Engineer.Wizzards
             input_table.SuspendLayout();
             foreach( System.Windows.Forms.Control con in input_table.Controls )
             {
-                Button b = con as Button;
+                CheckBox b = con as CheckBox;
                 if( b != null && b.Tag != null )
                 {
                     Int32 buffer = Convert.ToInt16( b.Tag );
