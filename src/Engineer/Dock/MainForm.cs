@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -19,6 +20,7 @@ namespace Engineer.Dock
         public MainForm()
         {
             InitializeComponent();
+            InitUnit();
             Text = Static.VersionString;
             enabler = on =>
             {
@@ -51,6 +53,7 @@ namespace Engineer.Dock
         public void SetStatusLabel(string text)
         {
             ShowText(lbl_status, text);
+            Trace.WriteLine(text);
         }
 
         /// <summary>
@@ -77,6 +80,12 @@ namespace Engineer.Dock
                     label.Text = text;
             }
             catch (Exception) { }
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            StartUnit();
         }
 
         protected override void OnHandleCreated(EventArgs e)

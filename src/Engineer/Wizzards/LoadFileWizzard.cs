@@ -36,7 +36,7 @@ namespace Engineer.Wizzards {
 						// always sits between comms and finish.
 						wizardControl.WizardSteps.Clear();
 						wizardControl.WizardSteps.Add( step_start );
-						wizardControl.WizardSteps.Add( step_comms );
+						wizardControl.WizardSteps.Add( intermediateStep1 );
 						wizardControl.WizardSteps.Add( step_sync );
 						wizardControl.WizardSteps.Add( step_finnish );
 					}
@@ -46,7 +46,7 @@ namespace Engineer.Wizzards {
 			// reset steps
 			if ( wizardControl.WizardSteps.Count == 0 ) {
 				wizardControl.WizardSteps.Add( step_start );
-				wizardControl.WizardSteps.Add( step_comms );
+				wizardControl.WizardSteps.Add( intermediateStep1 );
 				wizardControl.WizardSteps.Add( step_sync );
 				wizardControl.WizardSteps.Add( step_finnish );
 			}
