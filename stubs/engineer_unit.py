@@ -273,10 +273,12 @@ class Unit:
         return [(cls, payload) for (cls, _), payload in sorted(state.items(), key=order)]
 
     def gain(self, node):
+        """Gain index of a node (UNITY if never sent)."""
         p = self.live.get((0x0C, node))
         return p[1] if p else UNITY
 
     def muted(self, node):
+        """True if the PC muted the node (17 node 01)."""
         p = self.live.get((0x17, node))
         return bool(p) and p[1] == 1
 
@@ -327,6 +329,7 @@ class Unit:
                     self.send(cls, data)
 
     def set_meters(self, on, why):
+        """Switch the meter stream on (refreshing the keep-alive time) or off."""
         if on:
             self.last_keepalive = time.monotonic()
         if on != self.meters_on:
