@@ -614,7 +614,14 @@ namespace Communications
 					// Set up interface to slow send speed
 					port.WriteBufferSize = 500000;
 					port.WriteTimeout = 1000;
-					port.ReceivedBytesThreshold = 1;
+					try
+					{
+						port.ReceivedBytesThreshold = 1;
+					}
+					catch (NotImplementedException)
+					{
+						// Mono's SerialPort does not implement the setter; 1 is its default.
+					}
 
 					// Try to open port
 					port.Open();
