@@ -73,6 +73,7 @@ namespace Engineer.Dock
                 ProtocolHandler ph = Static.Communication.protocolHandler;
                 ph.Initialize(port);
                 if (!ph.ComDriver.IsConnected) return;
+                ph.ComDriver.StartLogger();
                 ph.RequestTime();
                 BeginInvoke(new MethodInvoker(() =>
                 {

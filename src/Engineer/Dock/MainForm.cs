@@ -21,6 +21,7 @@ namespace Engineer.Dock
         {
             InitializeComponent();
             InitUnit();
+            InitPages();
             Text = Static.VersionString;
             enabler = on =>
             {
@@ -41,6 +42,7 @@ namespace Engineer.Dock
             Static.PresetPool.ProjectData.UnHook();
             Static.Workspace.LinkData.EngageAll();
 
+            BindPages();
             Static.FormsPool.BindBoundForms();
 
             Static.Workspace.BindToComdriver();
@@ -85,6 +87,7 @@ namespace Engineer.Dock
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            BindAll();
             StartUnit();
         }
 

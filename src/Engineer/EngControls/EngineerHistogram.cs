@@ -30,6 +30,8 @@ namespace Engineer.EngControls
 
         private RunningBuffer level = new RunningBuffer(100);
 
+        private ILevel _target;
+
         /// <summary>
         /// A histogram for a level
         /// </summary>
@@ -45,6 +47,37 @@ namespace Engineer.EngControls
         /// <param name="target">The object to which it binds</param>
         public void Bind(ILevel target)
         {
+            if (_target != null)
+                _target.PropertyChanged -= target_PropertyChanged;
+            _target = target;
+            if (_target == null)
+                return;
+            _target.PropertyChanged += target_PropertyChanged;
+            if (_target is DynamicEq)
+                BindEq((DynamicEq)_target);
+        }
+
+        /// <summary>
+        /// Adds each new level, centred on the idle level 32, and repaints; the unit's levels
+        /// arrive on the serial thread.
+        /// </summary>
+        private void target_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            ILevel source = sender as ILevel;
+            if (source == null || e.PropertyName != "Level")
+                return;
+            level.Add(source.Level - 32);
+            if (Visible && !Disposing)
+                try
+                {
+                    BeginInvoke((MethodInvoker)Refresh);
+                }
+                catch (System.Reflection.TargetInvocationException)
+                {
+                }
+                catch (InvalidOperationException)
+                {
+                }
         }
 
         private void BindEq(DynamicEq eq)

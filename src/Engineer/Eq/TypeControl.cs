@@ -51,6 +51,9 @@ namespace Engineer.Eq {
         /// empty selection also gives Bypass.
         /// </summary>
         void TypeChanged(object sender, EventArgs e) {
+            // Mono raises SelectedIndexChanged while UpdateFromFilter clears the selection; no
+            // selection is no choice, so nothing is written back.
+            if (filter == null || SelectedIndex < 0) return;
             var newValue = Torvora.Engineer.FilterType.Bypass;
 
             string str = (string)SelectedItem;

@@ -17,10 +17,17 @@ namespace Engineer.Data.LinkData
         private Dictionary<int, int> _linkedInputs = Identity();
 
         /// <summary>
-        /// The preset this belongs to; set by PresetData.LinkData.
+        /// The preset this belongs to; set by PresetData.LinkData. Kept as an object, so that
+        /// ComBinding does not walk from here back into the preset.
         /// </summary>
         [NonSerialized]
-        internal PresetData Owner;
+        private object _owner;
+
+        internal PresetData Owner
+        {
+            get { return _owner as PresetData; }
+            set { _owner = value; }
+        }
 
         [NonSerialized]
         private bool _sendingPaused;

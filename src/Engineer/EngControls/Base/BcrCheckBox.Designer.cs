@@ -1,7 +1,6 @@
 using Engineer.EngControls.UserControls;
 using Engineer.Data.General;
 using Torvora.Engineer;
-using Engineer.GuiSpecific.Window;
 
 
 namespace Engineer.EngControls.Base
