@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace Engineer.Forms
@@ -17,8 +16,8 @@ namespace Engineer.Forms
     }
 
     /// <summary>
-    /// A progress window that runs on a UI thread of its own, so it keeps painting while the
-    /// thread that drives it is busy. Every member may be called from any thread.
+    /// A progress window, owned by the main window's UI thread. Every member may be called from
+    /// any thread; it marshals itself.
     /// </summary>
     public class ProgressWindow : Form
     {
@@ -35,26 +34,19 @@ namespace Engineer.Forms
         }
 
         /// <summary>
-        /// Creates the window on a new STA thread and returns once its handle exists.
+        /// Creates the window on the main window's thread and returns once its handle exists.
         /// </summary>
         public static ProgressWindow Generate()
         {
             ProgressWindow window = null;
-            using (var ready = new ManualResetEvent(false))
+            MethodInvoker create = () =>
             {
-                Thread t = new Thread(() =>
-                {
-                    window = new ProgressWindow();
-                    IntPtr handle = window.Handle;
-                    ready.Set();
-                    Application.Run();
-                });
-                t.Name = "Progress window";
-                t.IsBackground = true;
-                t.SetApartmentState(ApartmentState.STA);
-                t.Start();
-                ready.WaitOne();
-            }
+                window = new ProgressWindow();
+                IntPtr handle = window.Handle;
+            };
+            Form main = Static.FormsPool.GetForm(Formnames.MainForm);
+            if (main.InvokeRequired) main.Invoke(create);
+            else create();
             return window;
         }
 
@@ -114,12 +106,6 @@ namespace Engineer.Forms
             catch (InvalidOperationException) { }
         }
 
-        protected override void OnHandleDestroyed(EventArgs e)
-        {
-            base.OnHandleDestroyed(e);
-            Application.ExitThread();
-        }
-
         private void btn_cancel_Click(object sender, EventArgs e)
         {
             btn_cancel.Enabled = false;
@@ -149,7 +135,7 @@ namespace Engineer.Forms
             btn_cancel.Click += new EventHandler(btn_cancel_Click);
             BackColor = Color.FromArgb(80, 80, 80);
             ForeColor = Color.White;
-            ClientSize = new Size(380, 122);
+            ClientSize = new Size(380, 130);
             ControlBox = false;
             Controls.Add(l_main);
             Controls.Add(l_sub);
