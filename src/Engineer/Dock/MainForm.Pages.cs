@@ -10,7 +10,6 @@ using Engineer.EngControls;
 using Engineer.Forms;
 using Engineer.Tools;
 using Engineer.UIComponents;
-using Engineer.UIComponents.Base;
 using Torvora.Eq;
 
 namespace Engineer.Dock
@@ -23,8 +22,8 @@ namespace Engineer.Dock
     {
         private static readonly Color PageColor = Color.FromArgb(40, 40, 40);
 
-        private TabPage tab_routing;
-        private SecureControl routing;
+        private Routing818 routing818;
+        private Routing418 routing418;
         private readonly ChannelUi[] channelUis = new ChannelUi[8];
         private readonly EqContainer[] inputEqs = new EqContainer[8];
         private readonly EngineerHistogram[] histograms = new EngineerHistogram[3];
@@ -41,7 +40,11 @@ namespace Engineer.Dock
 
         private void InitPages()
         {
-            tab_routing = Page(tabs, "tab_routing", "Routing");
+            TabPage routingPage = Page(tabs, "tab_routing", "Routing");
+            routing818 = new Routing818();
+            routing418 = new Routing418 { Visible = false };
+            routingPage.Controls.Add(routing818);
+            routingPage.Controls.Add(routing418);
 
             TabControl inputs = new TabControl { Dock = DockStyle.Fill };
             Page(tabs, "tab_inputs", "Inputs").Controls.Add(inputs);
@@ -141,19 +144,16 @@ namespace Engineer.Dock
         }
 
         /// <summary>
-        /// Shows the routing page of the model the unit reported.
+        /// Shows the routing page of the model the unit reported. Both exist from the start, so
+        /// both follow the access level.
         /// </summary>
         private void BindRouting()
         {
-            Type wanted = Static.DeviceType == DeviceType.Engi418 ? typeof(Routing418) : typeof(Routing818);
-            if (routing == null || routing.GetType() != wanted)
-            {
-                if (routing != null) routing.Dispose();
-                routing = (SecureControl)Activator.CreateInstance(wanted);
-                tab_routing.Controls.Add(routing);
-            }
-            if (routing is Routing418) ((Routing418)routing).Bind();
-            else ((Routing818)routing).Bind();
+            bool is418 = Static.DeviceType == DeviceType.Engi418;
+            routing818.Visible = !is418;
+            routing418.Visible = is418;
+            if (is418) routing418.Bind();
+            else routing818.Bind();
         }
 
         private void BindPages()

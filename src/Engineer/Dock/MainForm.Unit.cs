@@ -40,7 +40,8 @@ namespace Engineer.Dock
         }
 
         /// <summary>
-        /// Hooks the clock; connects at start when the preferences ask for it.
+        /// Hooks the clock; connects at start when the preferences ask for it, else works
+        /// offline.
         /// </summary>
         private void StartUnit()
         {
@@ -48,6 +49,8 @@ namespace Engineer.Dock
             Static.TickingClock.ClockChanged += (s, t) => ShowText(lbl_clock, "Engineer clock: " + t.ToString("g"));
             if (Static.UserSettings.AutoConnect)
                 Connect(Static.UserSettings.AutoConnectPort, Static.UserSettings.AutoSync);
+            else
+                SecurityControl.AccessLevel.Value = 3;
         }
 
         private void ConnectDialog()
@@ -62,8 +65,9 @@ namespace Engineer.Dock
         }
 
         /// <summary>
-        /// Opens the port on a worker thread, asks the unit's time, binds the pages to the model it
-        /// reported and, when asked, synchronises in the preferred direction.
+        /// Opens the port on a worker thread and logs in, asks the unit's time, binds the pages to
+        /// the model it reported and, when asked, synchronises in the preferred direction. Without
+        /// a unit the program goes on offline.
         /// </summary>
         private void Connect(int port, bool sync)
         {
@@ -73,6 +77,8 @@ namespace Engineer.Dock
                 ProtocolHandler ph = Static.Communication.protocolHandler;
                 ph.Initialize(port);
                 if (!ph.ComDriver.IsConnected) return;
+                // As Login does, but here, so that the clock is asked only after the passwords.
+                while (!ph.RequestUserAuthentication(true)) { }
                 ph.ComDriver.StartLogger();
                 ph.RequestTime();
                 BeginInvoke(new MethodInvoker(() =>
