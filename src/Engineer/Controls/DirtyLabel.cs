@@ -1,6 +1,10 @@
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using Engineer.Data;
 
 namespace Engineer.Controls
 {
@@ -35,8 +39,61 @@ namespace Engineer.Controls
                 this.Text = "(No preset active)";
         }
 
+        /// <summary>
+        /// The values of the monitored target, each with the handler attached to it.
+        /// </summary>
+        private readonly List<INotifiedDataChange> watched = new List<INotifiedDataChange>();
+
+        /// <summary>
+        /// Watches every value reachable from the target, as ComBinding finds them, in place of
+        /// the last target's; a change marks the label.
+        /// </summary>
         public void Monitor(object target)
         {
+            lock (watched)
+            {
+                foreach (INotifiedDataChange n in watched)
+                    n.PropertyChanged -= Changed;
+                watched.Clear();
+                Watch(target, new HashSet<object>());
+            }
+        }
+
+        private void Watch(object target, HashSet<object> seen)
+        {
+            if (target == null || !seen.Add(target)) return;
+            INotifiedDataChange notifier = target as INotifiedDataChange;
+            if (notifier != null)
+            {
+                notifier.PropertyChanged += Changed;
+                watched.Add(notifier);
+            }
+            if (target is IDictionary)
+            {
+                foreach (object value in ((IDictionary)target).Values)
+                    Watch(value, seen);
+            }
+            else if (target is ICollection)
+            {
+                foreach (object value in (ICollection)target)
+                    Watch(value, seen);
+            }
+            if (!(target is IBaseDataContainer)) return;
+            foreach (FieldInfo field in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (typeof(INotifiedDataChange).IsAssignableFrom(field.FieldType) || typeof(IBaseDataContainer).IsAssignableFrom(field.FieldType) || typeof(ICollection).IsAssignableFrom(field.FieldType))
+                    Watch(field.GetValue(target), seen);
+            }
+        }
+
+        private void Changed(object sender, PropertyChangedEventArgs e)
+        {
+            if (InvokeRequired)
+            {
+                if (IsHandleCreated) BeginInvoke(new PropertyChangedEventHandler(DirtyLabel_PropertyChanged), sender, e);
+            }
+            else
+                DirtyLabel_PropertyChanged(sender, e);
         }
 
         private void DirtyLabel_PropertyChanged(object sender, PropertyChangedEventArgs e)

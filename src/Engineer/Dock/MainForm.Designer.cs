@@ -9,6 +9,7 @@ namespace Engineer.Dock
         private ToolStripMenuItem mi_file;
         private ToolStripMenuItem mi_exit;
         private TabControl tabs;
+        private Engineer.Forms.SidePanelControl sidePanel;
         private StatusStrip statusStrip;
         private ToolStripStatusLabel lbl_status;
         private ToolStripStatusLabel lbl_com;
@@ -19,6 +20,7 @@ namespace Engineer.Dock
             mi_file = new ToolStripMenuItem();
             mi_exit = new ToolStripMenuItem();
             tabs = new TabControl();
+            sidePanel = new Engineer.Forms.SidePanelControl();
             statusStrip = new StatusStrip();
             lbl_status = new ToolStripStatusLabel();
             lbl_com = new ToolStripStatusLabel();
@@ -42,6 +44,12 @@ namespace Engineer.Dock
             tabs.Dock = DockStyle.Fill;
             tabs.Name = "tabs";
             //
+            // sidePanel
+            //
+            sidePanel.Dock = DockStyle.Left;
+            sidePanel.Name = "sidePanel";
+            sidePanel.Width = 230;
+            //
             // statusStrip
             //
             statusStrip.Items.AddRange(new ToolStripItem[] { lbl_status, lbl_com });
@@ -55,8 +63,9 @@ namespace Engineer.Dock
             //
             // MainForm
             //
-            ClientSize = new Size(1100, 760);
+            ClientSize = new Size(1260, 860);
             Controls.Add(tabs);
+            Controls.Add(sidePanel);
             Controls.Add(statusStrip);
             Controls.Add(menu);
             MainMenuStrip = menu;

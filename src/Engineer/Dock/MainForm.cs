@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
+using Engineer.Wizzards;
 
 namespace Engineer.Dock
 {
@@ -22,6 +23,7 @@ namespace Engineer.Dock
             InitializeComponent();
             InitUnit();
             InitPages();
+            InitFiles();
             Text = Static.VersionString;
             enabler = on =>
             {
@@ -43,6 +45,7 @@ namespace Engineer.Dock
             Static.Workspace.LinkData.EngageAll();
 
             BindPages();
+            sidePanel.Bind();
             Static.FormsPool.BindBoundForms();
 
             Static.Workspace.BindToComdriver();
@@ -86,9 +89,26 @@ namespace Engineer.Dock
 
         protected override void OnLoad(EventArgs e)
         {
+            RestorePosition();
             base.OnLoad(e);
             BindAll();
             StartUnit();
+        }
+
+        /// <summary>
+        /// A project file named on the command line opens through the load wizard.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            if (Program.args != null && Program.args.Length > 0)
+                BeginInvoke(new MethodInvoker(() => new LoadFileWizzard()));
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            StorePosition();
+            base.OnFormClosing(e);
         }
 
         protected override void OnHandleCreated(EventArgs e)
