@@ -296,6 +296,18 @@ class Unit:
             levels.append(max(0, min(127, int(level))))
         return levels
 
+    def autocatch(self, t):
+        """Settings caught from the programme the unit hears now: leveller threshold and max
+        boost, then threshold, max boost and max cut of the low and the high dynamic EQ
+        (thresholds as 6 - index, as in the 09 / 0A / 0B frames)."""
+        levels = self.output_levels(t)
+        avg = sum(levels) / len(levels)
+        spread = max(levels) - min(levels)
+        thr = 6 - max(0, min(6, round(avg * 6 / 127)))
+        boost = max(0, min(7, round((127 - avg) / 16)))
+        deq = max(0, min(31, round(spread / 4)))
+        return bytes([thr, boost, thr, deq, deq // 2, thr, deq // 2, deq])
+
     def meter_frames(self, t):
         """The 40 / 42 / 43 frames of one meter burst (32 bytes)."""
         with self.slock:
@@ -432,7 +444,7 @@ class Unit:
         elif cls in (0x2A, 0x2B):
             self.answer([(cls - 2, self.dst[cls - 2])])
         elif cls == 0x10:
-            self.answer([(0x24, bytes(self.output_levels(time.monotonic() - self.t0)))])
+            self.answer([(0x24, self.autocatch(time.monotonic() - self.t0))])
         elif cls == 0x38:
             self.answer([(0x38, b'\x00')])
         else:

@@ -2424,10 +2424,10 @@ namespace Engineer.Communications
                             PresetData theData = Static.Workspace.Clone() as PresetData;
                             theData.PresetType = Static.PresetPool.ProjectData.StoredTypes[i];
                             theData.Name = Static.PresetPool.ProjectData.GetPresetLabel(i).Value;
-                            theData.Index = i;
                             if (theData != null && this.presetValid)
                             {
                                 Static.PresetPool.BaseAdd(theData);
+                                theData.Index = i;
                             }
                         }
 

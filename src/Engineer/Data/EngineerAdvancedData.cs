@@ -50,12 +50,29 @@ namespace Engineer.Data
             get { return _autocatch; }
         }
 
+        /// <summary>
+        /// The unit's autocatch reply: the settings it caught from the programme it hears, in the
+        /// order leveller threshold and max boost, then threshold, max boost and max cut of the
+        /// low and of the high dynamic EQ. Thresholds come as 6 - index, as in the leveller and
+        /// dynamic EQ frames.
+        /// </summary>
         public void SetAutocatchData(object sender, byte[] data)
         {
             _autocatch = data;
+            _leveller.ActionThreshold.Index = 6 - data[0];
+            _leveller.MaxBoostIndex.Index = data[1];
+            Catch(_deqLow, data, 2);
+            Catch(_deqHigh, data, 5);
             var handler = PropertyChanged;
             if (handler != null)
                 handler(this, new PropertyChangedEventArgs("Autocatch"));
+        }
+
+        private static void Catch(DynamicEq deq, byte[] data, int first)
+        {
+            deq.ReactionThreshold.Index = 6 - data[first];
+            deq.MaxBoostIndex.Index = data[first + 1];
+            deq.MaxCutIndex.Index = data[first + 2];
         }
 
         [field: NonSerialized]

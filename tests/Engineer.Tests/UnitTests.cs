@@ -1,0 +1,162 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Engineer.Communications;
+using Engineer.Controller;
+using Engineer.Data;
+using Engineer.Forms;
+using Engineer.Wizzards;
+using Xunit;
+
+namespace Engineer.Tests
+{
+    /// <summary>
+    /// The jobs that talk to the unit, against the stand-in.
+    /// </summary>
+    public class UnitTests : IDisposable
+    {
+        private ProtocolHandler ph { get { return Static.Communication.protocolHandler; } }
+
+        public UnitTests()
+        {
+            App.Start();
+            App.Answered.Clear();
+        }
+
+        public void Dispose()
+        {
+            App.Answer = f => false;
+            Static.DeviceType = DeviceType.Engi818;
+        }
+
+        [Fact]
+        public void ConnectDetectsTheModelAndTheInputBoards()
+        {
+            using (new Unit("--model 418 --boards BA --no-expansion"))
+            {
+                ph.Initialize(Unit.Port);
+                Assert.True(ph.ComDriver.IsConnected);
+                Assert.Equal(DeviceType.Engi418, Static.DeviceType);
+                Assert.Equal(InputBoardType.Mic, Static.InputBoardAType);
+                Assert.Equal(InputBoardType.Line, Static.InputBoardBType);
+                Assert.False(Static.HasMemoryExpansion);
+            }
+        }
+
+        [Fact]
+        public void WithoutAUnitConnectGoesOffline()
+        {
+            App.Answer = f => App.Reply(f, DialogResult.OK);
+            string empty = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(empty);
+            Directory.SetCurrentDirectory(empty);
+            ph.Initialize(Unit.Port);
+            Assert.False(ph.ComDriver.IsConnected);
+            Assert.Equal(3, SecurityControl.AccessLevel.Value);
+            Assert.True(App.Saw("Engineer not found"));
+        }
+
+        [Fact]
+        public void LoginRefusesAWrongPasswordAndTakesTheUnitsOwn()
+        {
+            using (new Unit("--passwords ALPHA,BRAVO,CHARLIE,DELTA"))
+            {
+                int tries = 0;
+                App.Answer = f => f is LoginForm ? App.LogIn(f, tries++ == 0 ? "echo" : "bravo") : App.Reply(f, DialogResult.OK);
+                ph.Initialize(Unit.Port);
+                Assert.True(ph.RequestUserAuthentication(true));
+                Assert.True(App.Saw("Login failed"));
+                Assert.Equal(2, SecurityControl.AccessLevel.Value);
+            }
+        }
+
+        [Fact]
+        public void UploadedProjectComesBackOnDownload()
+        {
+            using (var unit = new Unit())
+            {
+                App.Answer = f => f is LoginForm ? App.LogIn(f, "MASTER") : App.Reply(f, DialogResult.OK);
+                ph.Initialize(Unit.Port);
+                Static.Workspace.Output.GetOutputNodeByChannel(3).Gain.Value = -6;
+                Static.PresetPool.ProjectData.GetOutputLabel(2).Value = "Stage";
+                var uploaded = new ManualResetEvent(false);
+                App.OnUi(() => Static.Synchronize(new MethodInvoker(() => uploaded.Set())));
+                Assert.True(uploaded.WaitOne(60000));
+                Assert.True(App.Saw("Notification"));
+
+                // Local changes the unit is not told about.
+                ph.ComDriver.CanSend = false;
+                Static.Workspace.Output.GetOutputNodeByChannel(3).Gain.Value = 3;
+                Static.PresetPool.ProjectData.GetOutputLabel(2).Value = "Bar";
+                ph.ComDriver.CanSend = true;
+
+                var downloaded = new ManualResetEvent(false);
+                App.OnUi(() => ph.StartDownSync(new MethodInvoker(() => downloaded.Set())));
+                Assert.True(downloaded.WaitOne(60000));
+                Assert.Equal(-6f, Static.Workspace.Output.GetOutputNodeByChannel(3).Gain.Value);
+                Assert.Equal("Stage", Static.PresetPool.ProjectData.GetOutputLabel(2).Value);
+            }
+        }
+
+        [Fact]
+        public void CancelledUploadOffersARetry()
+        {
+            using (new Unit())
+            {
+                App.Answer = f =>
+                {
+                    if (f is ProgressWindow) f.Controls.OfType<Button>().First().PerformClick();
+                    else App.Reply(f, DialogResult.No);
+                    return !(f is ProgressWindow);
+                };
+                ph.Initialize(Unit.Port);
+                var over = new ManualResetEvent(false);
+                App.OnUi(() => Static.Synchronize(new MethodInvoker(() => over.Set())));
+                Assert.True(over.WaitOne(60000));
+                Assert.True(App.Saw("Synchronization cancelled"));
+            }
+        }
+
+        [Fact]
+        public void AUnitClockSetWrongIsSetFromThePc()
+        {
+            using (var unit = new Unit("--clock-offset 7200"))
+            {
+                App.Answer = f => App.Reply(f, DialogResult.Yes);
+                ph.Initialize(Unit.Port);
+                DateTime shown = DateTime.MinValue;
+                Tools.TickingClock._ClockChangedHandler h = (s, t) => shown = t;
+                Static.TickingClock.ClockChanged += h;
+                ph.RequestTime();
+                Assert.True(App.WaitFor(() => shown != DateTime.MinValue));
+                Assert.True(App.Saw("Update time"));
+                Assert.InRange((shown - DateTime.Now).TotalSeconds, -60, 60);
+
+                // The unit now keeps the PC's time.
+                App.Answered.Clear();
+                shown = DateTime.MinValue;
+                ph.RequestTime();
+                Assert.True(App.WaitFor(() => shown != DateTime.MinValue));
+                Static.TickingClock.ClockChanged -= h;
+                Assert.False(App.Saw("Update time"));
+                Assert.InRange((shown - DateTime.Now).TotalSeconds, -60, 60);
+            }
+        }
+
+        [Fact]
+        public void DebugConsoleShowsTheTraceOutput()
+        {
+            DebugConsoleListener listener = null;
+            App.OnUi(() => listener = new DebugConsoleListener());
+            Trace.Listeners.Add(listener);
+            EngDebug.WriteLine("tracing works");
+            Trace.Listeners.Remove(listener);
+            var console = typeof(DebugConsoleListener).GetField("dc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(listener) as DebugConsole;
+            Assert.True(App.WaitFor(() => console.Controls[0].Text.Contains("Status: tracing works"), 10));
+            App.OnUi(() => console.Dispose());
+        }
+    }
+}
