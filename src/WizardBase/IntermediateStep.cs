@@ -58,14 +58,19 @@ namespace WizardBase
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            Graphics g = e.Graphics;
+            PaintHeader(e.Graphics, titleFont ?? Font, subtitleFont ?? Font);
+        }
+
+        /// <summary>
+        /// Draws the binding image, the title and the subtitle.
+        /// </summary>
+        protected virtual void PaintHeader(Graphics g, Font tf, Font sf)
+        {
             if (bindingImage != null)
             {
                 g.DrawImage(bindingImage, new Rectangle(0, 0, Width, HeaderHeight));
             }
             g.DrawLine(SystemPens.ControlDark, 0, HeaderHeight - 1, Width, HeaderHeight - 1);
-            Font tf = titleFont ?? Font;
-            Font sf = subtitleFont ?? Font;
             TextRenderer.DrawText(g, title, tf, new Point(12, 10), ForeColor);
             int y = 10 + TextRenderer.MeasureText(g, title.Length > 0 ? title : " ", tf).Height + 4;
             TextRenderer.DrawText(g, subtitle, sf, new Point(24, y), ForeColor);

@@ -5,12 +5,21 @@ using System.ComponentModel;
 namespace Engineer.Data
 {
     /// <summary>
-    /// A value of type T that raises PropertyChanged("Value") when it really changes.
+    /// A value of type T that raises PropertyChanged, under its name ("Value" unless a subclass
+    /// gives another), when it really changes.
     /// </summary>
     [Serializable]
     public class NotifiedValue<T> : INotifiedDataChange
     {
+        protected readonly string _name;
         private T _value;
+
+        public NotifiedValue() : this("Value") { }
+
+        protected NotifiedValue(string name)
+        {
+            _name = name;
+        }
 
         public T Value
         {
@@ -21,7 +30,7 @@ namespace Engineer.Data
                 _value = value;
                 var handler = PropertyChanged;
                 if (handler != null)
-                    handler(this, new PropertyChangedEventArgs("Value"));
+                    handler(this, new PropertyChangedEventArgs(_name));
             }
         }
 

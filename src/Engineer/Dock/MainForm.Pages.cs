@@ -26,6 +26,7 @@ namespace Engineer.Dock
         private Routing418 routing418;
         private readonly ChannelUi[] channelUis = new ChannelUi[8];
         private readonly EqContainer[] inputEqs = new EqContainer[8];
+        private readonly CheckBoxBinding[] inputMutes = new CheckBoxBinding[8];
         private readonly EngineerHistogram[] histograms = new EngineerHistogram[3];
         private readonly OutputLimiter[] engineerLimiters = new OutputLimiter[3];
         private readonly VuBar[] meters = new VuBar[8];
@@ -55,6 +56,9 @@ namespace Engineer.Dock
                 inputEqs[n - 1] = new EqContainer(EqContainer.InOutPut.Input) { Dock = DockStyle.Fill, EqParamsVisible = true };
                 Panel gain = new Panel { Dock = DockStyle.Bottom, Height = 36 };
                 Setting(gain, "Input gain", 0, () => Static.Workspace.Input.GetInputNodeByChannel(ch).Gain);
+                CheckBox mute = new CheckBox { Text = "Mute", Location = new Point(290, 10), AutoSize = true };
+                gain.Controls.Add(mute);
+                inputMutes[n - 1] = new CheckBoxBinding(mute, true);
                 page.Controls.Add(inputEqs[n - 1]);
                 page.Controls.Add(gain);
             }
@@ -164,6 +168,7 @@ namespace Engineer.Dock
                 channelUis[n].Bind();
                 channelUis[n].tabEqXover.SelectedIndex = ChannelUi.selectedEQorXover;
                 inputEqs[n].Bind(EqContainer.InOutPut.Input, n + 1);
+                inputMutes[n].Bind(Static.Workspace.Input.GetInputNodeByChannel(n + 1).Routed);
                 meters[n].Bind(n, 127);
             }
             foreach (var s in settings)

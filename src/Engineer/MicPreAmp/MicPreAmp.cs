@@ -22,21 +22,12 @@ namespace Engineer.MicPreAmp
 
         private int _channelIndex;
 
-        /// <summary>
-        /// The phantom switch the check box shows.
-        /// </summary>
-        private NotifyingBoolean _phantom;
-
-        /// <summary>
-        /// Set while the check box is being changed from the data or the data from the check box,
-        /// so that neither side echoes the other.
-        /// </summary>
-        private bool _updating;
+        private CheckBoxBinding _phantom;
 
         public MicPreAmp()
         {
             InitializeComponent();
-            chkPhantom.CheckedChanged += chkPhantom_CheckedChanged;
+            _phantom = new CheckBoxBinding(chkPhantom, false);
             ShowCaption();
         }
 
@@ -66,11 +57,7 @@ namespace Engineer.MicPreAmp
             spnGain.Bind(gain);
             lblGainUnit.Text = gain.Unit;
 
-            if (_phantom != null)
-                _phantom.PropertyChanged -= phantom_PropertyChanged;
-            _phantom = projectData.GetMicPhantom(_channelIndex).Phantom;
-            _phantom.PropertyChanged += phantom_PropertyChanged;
-            ShowPhantom();
+            _phantom.Bind(projectData.GetMicPhantom(_channelIndex).Phantom);
         }
 
         private void ShowCaption()
@@ -78,65 +65,10 @@ namespace Engineer.MicPreAmp
             lblCaption.Text = "Mic " + (_channelIndex + 1);
         }
 
-        private void chkPhantom_CheckedChanged(object sender, EventArgs e)
-        {
-            if (_updating || _phantom == null)
-                return;
-            _updating = true;
-            try
-            {
-                _phantom.Value = chkPhantom.Checked;
-            }
-            finally
-            {
-                _updating = false;
-            }
-        }
-
-        private void phantom_PropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            if (InvokeRequired)
-            {
-                try
-                {
-                    BeginInvoke(new MethodInvoker(ShowPhantom));
-                }
-                catch (InvalidOperationException)
-                {
-                }
-                return;
-            }
-            // The change came from the check box itself.
-            if (_updating)
-                return;
-            ShowPhantom();
-        }
-
-        /// <summary>
-        /// Reads the value when it runs, so a late marshalled call shows the current state.
-        /// </summary>
-        private void ShowPhantom()
-        {
-            if (_phantom == null)
-                return;
-            _updating = true;
-            try
-            {
-                chkPhantom.Checked = _phantom.Value;
-            }
-            finally
-            {
-                _updating = false;
-            }
-        }
-
         protected override void Dispose(bool disposing)
         {
-            if (disposing && _phantom != null)
-            {
-                _phantom.PropertyChanged -= phantom_PropertyChanged;
-                _phantom = null;
-            }
+            if (disposing)
+                _phantom.Unbind();
             base.Dispose(disposing);
         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 
 namespace Engineer.Data.General
 {
@@ -7,42 +6,15 @@ namespace Engineer.Data.General
     /// A boolean that raises PropertyChanged, under its own name, only when it really changes.
     /// </summary>
     [Serializable]
-    public class NotifyingBoolean : INotifiedDataChange, ICloneable
+    public class NotifyingBoolean : NotifiedValue<bool>, ICloneable
     {
-        private readonly string _name;
-        private bool _value;
+        public NotifyingBoolean() : base(null) { }
 
-        public NotifyingBoolean() : this(null) { }
-
-        public NotifyingBoolean(string name)
-        {
-            _name = name;
-        }
-
-        public bool Value
-        {
-            get { return _value; }
-            set
-            {
-                if (_value == value) return;
-                _value = value;
-                var handler = PropertyChanged;
-                if (handler != null)
-                    handler(this, new PropertyChangedEventArgs(_name));
-            }
-        }
-
-        [field: NonSerialized]
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        public void UnHook()
-        {
-            PropertyChanged = null;
-        }
+        public NotifyingBoolean(string name) : base(name) { }
 
         public object Clone()
         {
-            return new NotifyingBoolean(_name) { _value = _value };
+            return new NotifyingBoolean(_name) { Value = Value };
         }
     }
 }

@@ -1,51 +1,27 @@
 using System;
-using System.ComponentModel;
 
 namespace Engineer.Data.ValueTypes
 {
     /// <summary>
-    /// A string that raises PropertyChanged, under its own name, only when it really changes.
+    /// A string, empty at first, that raises PropertyChanged, under its own name, only when it
+    /// really changes.
     /// </summary>
     [Serializable]
-    public class NotifyingString : INotifiedDataChange, ICloneable
+    public class NotifyingString : NotifiedValue<string>, ICloneable
     {
-        private readonly string _name;
-        private string _value = "";
-
-        public NotifyingString(string name)
+        public NotifyingString(string name) : base(name)
         {
-            _name = name;
-        }
-
-        public string Value
-        {
-            get { return _value; }
-            set
-            {
-                if (_value == value) return;
-                _value = value;
-                var handler = PropertyChanged;
-                if (handler != null)
-                    handler(this, new PropertyChangedEventArgs(_name));
-            }
+            Value = "";
         }
 
         public override string ToString()
         {
-            return _value;
-        }
-
-        [field: NonSerialized]
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        public void UnHook()
-        {
-            PropertyChanged = null;
+            return Value;
         }
 
         public object Clone()
         {
-            return new NotifyingString(_name) { _value = _value };
+            return new NotifyingString(_name) { Value = Value };
         }
     }
 }

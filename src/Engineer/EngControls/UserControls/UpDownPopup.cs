@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Engi;
@@ -22,54 +21,16 @@ namespace Engineer.EngControls.UserControls
         {
             InitializeComponent();
             l_unit.Text = target.Unit;
-            Link link = new Link(target, this);
+            // The popup's controls never unbind, so they are bound to a stand-in that lets go of
+            // the setting when the popup closes.
+            MarshalledIndex link = new MarshalledIndex(this);
+            link.SetTarget(target);
             slidebar.Bind(link);
             spinbox.Bind(link);
             Location = Cursor.Position;
             spinbox.CommandCharPressed += (sender, e) => Close();
             Deactivate += (sender, e) => Close();
             FormClosed += (sender, e) => link.Detach();
-        }
-
-        /// <summary>
-        /// Stands between the setting and the popup's controls, which never unbind, so that
-        /// the setting forgets the popup when it closes; changes reach the controls on their
-        /// own thread.
-        /// </summary>
-        private class Link : IRangedIndexItem
-        {
-            private readonly IRangedIndexItem _target;
-            private readonly Control _owner;
-
-            public Link(IRangedIndexItem target, Control owner)
-            {
-                _target = target;
-                _owner = owner;
-                _target.PropertyChanged += TargetChanged;
-            }
-
-            public void Detach()
-            {
-                _target.PropertyChanged -= TargetChanged;
-            }
-
-            private void TargetChanged(object sender, PropertyChangedEventArgs e)
-            {
-                if (_owner.IsDisposed || !_owner.IsHandleCreated) return;
-                if (_owner.InvokeRequired)
-                    _owner.BeginInvoke(new MethodInvoker(() => TargetChanged(sender, e)));
-                else if (PropertyChanged != null)
-                    PropertyChanged(this, e);
-            }
-
-            public event PropertyChangedEventHandler PropertyChanged;
-            public float Minimum { get { return _target.Minimum; } }
-            public float Maximum { get { return _target.Maximum; } }
-            public int Decimals { get { return _target.Decimals; } }
-            public string Unit { get { return _target.Unit; } }
-            public float Value { get { return _target.Value; } set { _target.Value = value; } }
-            public int Index { get { return _target.Index; } set { _target.Index = value; } }
-            public float[] GetRange() { return _target.GetRange(); }
         }
 
         private void InitializeComponent()
