@@ -52,10 +52,12 @@ namespace Engineer.Routing
 
         /// <summary>
         /// Ties the cells to the current workspace's nodes; called again after every project load
-        /// or download, it lets go of the previous nodes.
+        /// or download, it lets go of the previous nodes. It also takes the current access level,
+        /// which a grid made after the login (the floating routing page) has not seen change.
         /// </summary>
         public void Bind()
         {
+            SecurityUpdate();
             foreach (var item in hooked)
                 item.PropertyChanged -= changed;
             hooked.Clear();
