@@ -95,11 +95,15 @@ namespace Engineer.Data
             _limiterHigh.SendData();
         }
 
+        /// <summary>
+        /// The leveller's and dynamic EQs' own UnHook leave the listeners on their settings, so
+        /// they are replaced by copies, which carry none.
+        /// </summary>
         public void UnHook()
         {
-            _leveller.UnHook();
-            _deqLow.UnHook();
-            _deqHigh.UnHook();
+            _leveller = _leveller.Clone() as Leveller;
+            _deqLow = _deqLow.Clone() as DynamicEqLow;
+            _deqHigh = _deqHigh.Clone() as DynamicEqHigh;
             _limiterLow.UnHook();
             _limiterMid.UnHook();
             _limiterHigh.UnHook();

@@ -119,10 +119,12 @@ namespace Engineer.Dock
                 histograms[i] = new EngineerHistogram { Location = new Point(10, 280), Size = new Size(270, 130), BoundChannel = i == 0 ? 0 : i + 1 };
                 box.Controls.Add(histograms[i]);
             }
+            FlowLayoutPanel limiters = new FlowLayoutPanel { Location = new Point(10, 440), Size = new Size(1200, 500) };
+            page.Controls.Add(limiters);
             for (int i = 0; i < 3; i++)
             {
-                engineerLimiters[i] = new OutputLimiter { Location = new Point(10 + 360 * i, 440) };
-                page.Controls.Add(engineerLimiters[i]);
+                engineerLimiters[i] = new OutputLimiter();
+                limiters.Controls.Add(engineerLimiters[i]);
             }
             Button autocatch = new Button { Text = "Autocatch", Location = new Point(920, 20), Size = new Size(100, 28), ForeColor = Color.Black, BackColor = SystemColors.Control };
             autocatch.Click += (s, e) => Static.Communication.protocolHandler.SendAutoCatch();
