@@ -31,8 +31,15 @@ namespace Engineer.Tests
         /// </summary>
         internal static readonly List<string> Answered = new List<string>();
 
+        /// <summary>
+        /// Starts the program once; each test then begins offline at access level 3, as the
+        /// program starts, with nothing answered yet.
+        /// </summary>
         internal static MainForm Start()
         {
+            Answered.Clear();
+            Answer = f => false;
+            Engineer.Controller.SecurityControl.AccessLevel.Value = 3;
             if (_main != null) return _main;
             Static.UserSettings = new UserSettings();
             var ready = new ManualResetEvent(false);
@@ -98,6 +105,44 @@ namespace Engineer.Tests
         }
 
         /// <summary>
+        /// Picks a file in an open or save dialog.
+        /// </summary>
+        internal static bool PickFile(Form f, string path)
+        {
+            var controls = All(f).ToArray();
+            ComboBox name = controls.OfType<ComboBox>().FirstOrDefault(b => b.DropDownStyle == ComboBoxStyle.DropDown && b.GetType() == typeof(ComboBox));
+            if (name == null) return false;
+            name.Text = path;
+            controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+            return true;
+        }
+
+        private static IEnumerable<Control> All(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                yield return x;
+                foreach (Control y in All(x)) yield return y;
+            }
+        }
+
+        /// <summary>
+        /// A private field of the program's own objects, e.g. a control of the main window.
+        /// </summary>
+        internal static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Calls a private method of the program's own objects.
+        /// </summary>
+        internal static object Call(object owner, string name, params object[] args)
+        {
+            return owner.GetType().GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).Invoke(owner, args);
+        }
+
+        /// <summary>
         /// Waits until the condition holds; false after the time-out.
         /// </summary>
         internal static bool WaitFor(Func<bool> condition, int seconds = 30)
@@ -138,6 +183,32 @@ namespace Engineer.Tests
             { WorkingDirectory = root, UseShellExecute = false });
             Assert.True(App.WaitFor(() => File.Exists(Path.Combine(Dir, "COM" + Port)), 10));
             Directory.SetCurrentDirectory(Dir);
+        }
+
+        /// <summary>
+        /// Connects the program to the stand-in, with flow control off as after a first sync.
+        /// </summary>
+        internal void Connect()
+        {
+            Static.Communication.protocolHandler.Initialize(Port);
+            Assert.True(Static.Communication.protocolHandler.ComDriver.IsConnected);
+            Static.Communication.protocolHandler.ComDriver.FlowControlEnabled = false;
+        }
+
+        /// <summary>
+        /// How many log lines the stand-in wrote that contain the text.
+        /// </summary>
+        internal int Count(string text)
+        {
+            return Log.Split('\n').Count(l => l.Contains(text));
+        }
+
+        /// <summary>
+        /// Waits until the stand-in logged the text.
+        /// </summary>
+        internal bool Got(string text)
+        {
+            return App.WaitFor(() => Count(text) > 0, 10);
         }
 
         /// <summary>

@@ -23,7 +23,6 @@ namespace Engineer.Tests
         public UnitTests()
         {
             App.Start();
-            App.Answered.Clear();
         }
 
         public void Dispose()
