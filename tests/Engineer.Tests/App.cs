@@ -40,7 +40,13 @@ namespace Engineer.Tests
             Answered.Clear();
             Answer = f => false;
             Engineer.Controller.SecurityControl.AccessLevel.Value = 3;
-            if (_main != null) return _main;
+            if (_main != null)
+            {
+                // Mono can leave the owner disabled when the harness closes nested modal
+                // dialogs in quick succession.
+                OnUi(() => { if (Application.OpenForms.Count == 1) _main.Enabled = true; });
+                return _main;
+            }
             Static.UserSettings = new UserSettings();
             var ready = new ManualResetEvent(false);
             Thread ui = new Thread(() =>

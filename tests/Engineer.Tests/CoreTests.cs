@@ -62,7 +62,8 @@ namespace Engineer.Tests
             string file = Path.GetTempFileName();
             pool.SaveToFile(file);
 
-            PresetPool loaded = PresetPool.FromFile(file);
+            PresetPool loaded = null;
+            App.OnUi(() => loaded = PresetPool.FromFile(file));
 
             Assert.Equal(-6f, loaded.Workspace.Output.GetOutputNodeByChannel(3).Gain.Value);
             Assert.Equal(100, loaded.Workspace.Output.OutputFilters.OutputEq(2)[1].Frequency.Index);

@@ -81,7 +81,8 @@ namespace Engineer.Tests
             pool.ProjectData.GetMicPhantom(0).Phantom.Value = true;
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".epr");
             pool.SaveToFile(file);
-            PresetPool back = PresetPool.FromFile(file);
+            PresetPool back = null;
+            App.OnUi(() => back = PresetPool.FromFile(file));
             Assert.Equal(24f, back.ProjectData.GetMicGain(0).Gain.Value);
             Assert.True(back.ProjectData.GetMicPhantom(0).Phantom.Value);
 

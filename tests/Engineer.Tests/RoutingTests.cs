@@ -33,7 +33,7 @@ namespace Engineer.Tests
         public void TheRoutingPageFollowsTheModel()
         {
             Static.DeviceType = DeviceType.Engi418;
-            App.OnUi(() => mf.BindAll());
+            App.OnUi(() => { mf.BindAll(); mf.SelectTab("tab_routing"); });
             Assert.True(App.Field<Routing418>(mf, "routing418").Visible);
             Assert.False(App.Field<Routing818>(mf, "routing818").Visible);
             Static.DeviceType = DeviceType.Engi818;

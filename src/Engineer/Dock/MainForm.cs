@@ -17,6 +17,7 @@ namespace Engineer.Dock
         internal Action<bool> enabler;
 
         private string _pendingStatus;
+        private Data.PresetData _boundWorkspace;
 
         public MainForm()
         {
@@ -38,6 +39,11 @@ namespace Engineer.Dock
         /// </summary>
         public void BindAll()
         {
+            // A workspace that was replaced (a project opened, a preset recalled) is let go of
+            // first, so its filters stop redrawing the pages from their own threads.
+            if (_boundWorkspace != null && _boundWorkspace != Static.Workspace)
+                _boundWorkspace.UnHook();
+            _boundWorkspace = Static.Workspace;
             Static.Workspace.UnHook();
             Static.Workspace.BassCreatorData.UnHook();
             Static.Workspace.EngineerSimpleData.UnHook();
