@@ -1,4 +1,6 @@
 using System;
+using System.Threading;
+using System.Windows.Forms;
 using Engineer.Data;
 using Engineer.Data.LinkData;
 using Engineer.Dock;
@@ -44,16 +46,32 @@ namespace Engineer.Tests
         }
 
         [Fact]
-        public void ZonesAndTheirNamesReachTheUnit()
+        public void ZonesNamesAndLinksReachTheUnitAndComeBackOnADownload()
         {
             using (var unit = new Unit())
             {
                 unit.Connect();
                 App.OnUi(() => mf.BindAll());
-                Static.PresetPool.ProjectData.GetOutputChannel(2).ZoneNr.Index = 1;
-                Static.PresetPool.ProjectData.GetZoneName(0).Value = "Terrace";
+                ProjectData project = Static.PresetPool.ProjectData;
+                project.GetOutputChannel(2).ZoneNr.Index = 1;
+                project.GetZoneName(0).Value = "Terrace";
+                Static.Workspace.LinkData.EnslaveOutput(5, 6);
                 Assert.True(unit.Got("ZONE ch 2 zone 1"));
                 Assert.True(unit.Got("STRING slot 47 'Terrace'"));
+                Assert.True(unit.Got("LINK pair 7 linked"));
+
+                // Forgotten here only; the download brings them back.
+                Static.Communication.protocolHandler.ComDriver.CanSend = false;
+                project.GetOutputChannel(2).ZoneNr.Index = 0;
+                project.GetZoneName(0).Value = "";
+                Static.Workspace.LinkData.EnslaveOutput(6, 6);
+                Static.Communication.protocolHandler.ComDriver.CanSend = true;
+                var done = new ManualResetEvent(false);
+                App.OnUi(() => Static.Communication.protocolHandler.StartDownSync(new MethodInvoker(() => done.Set())));
+                Assert.True(done.WaitOne(90000));
+                Assert.Equal(1, Static.PresetPool.ProjectData.GetOutputChannel(2).ZoneNr.Index);
+                Assert.Equal("Terrace", Static.PresetPool.ProjectData.GetZoneName(0).Value);
+                Assert.Equal(5, Static.Workspace.LinkData.LinkedOutputs[6]);
             }
         }
     }
