@@ -340,7 +340,7 @@ namespace Torvora.Eq
                 {
                     _widthItems[i] = item;
                     _widths[i].Bind(item);
-                    _widthNames[i].Text = shelf ? "S" : "Q";
+                    _widthNames[i].Text = shelf ? "S" : global::Engineer.Static.UserSettings.filter_selectivity == global::Engineer.Data.UserSettings.FilterSelectivity.Q ? "Q" : "BW";
                 }
             }
         }
