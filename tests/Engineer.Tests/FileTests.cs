@@ -45,6 +45,9 @@ namespace Engineer.Tests
                 App.Answer = f => App.PickFile(f, file);
                 App.OnUi(() => App.Call(mf, "SaveProject", new object[] { null }));
                 Assert.Equal(Static.VersionString + " - " + Path.GetFileName(file), mf.Text);
+                PresetPool saved = null;
+                App.OnUi(() => saved = PresetPool.FromFile(file));
+                Assert.Equal(150, saved.Workspace.Output.GetOutputNodeByChannel(6).Gain.Index);
 
                 // Still bound after saving: an edit reaches the unit.
                 Static.Workspace.Output.GetOutputNodeByChannel(6).Gain.Index = 160;
