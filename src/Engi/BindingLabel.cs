@@ -21,9 +21,6 @@ namespace Engi
             _target = target;
 
             Text = target.ToString();
-
-            // Removing before adding keeps repeated Bind calls from attaching the handler twice.
-            target.PropertyChanged -= TargetChanged;
             target.PropertyChanged += TargetChanged;
         }
 

@@ -19,7 +19,7 @@ namespace Engineer.Data
                     AudioPath path;
                     if (!_paths.TryGetValue(channel, out path))
                     {
-                        path = new AudioPath(channel);
+                        path = new AudioPath();
                         _paths.Add(channel, path);
                     }
                     return path;
@@ -29,39 +29,17 @@ namespace Engineer.Data
     }
 
     /// <summary>
-    /// The signal path feeding one output: the console signals routed to it in the matrix.
+    /// The signal path feeding one output; its page follows it through PathChanged.
     /// </summary>
     internal class AudioPath
     {
-        private readonly int _output;
-        private readonly List<int> _inputs = new List<int>();
-
-        public AudioPath(int output)
-        {
-            _output = output;
-        }
-
-        public int[] Inputs
-        {
-            get { lock (_inputs) return _inputs.ToArray(); }
-        }
-
         public event EventHandler PathChanged;
 
         /// <summary>
-        /// Reads the output's routing from the workspace again and reports it.
+        /// Reports that the output's routing was read again, e.g. after a download.
         /// </summary>
         public void Reconstruct()
         {
-            lock (_inputs)
-            {
-                _inputs.Clear();
-                for (int input = 0; input < 12; input++)
-                {
-                    if (Static.Workspace.RoutingData.MatrixNode818(_output - 1, input).Routed.Value)
-                        _inputs.Add(input);
-                }
-            }
             var handler = PathChanged;
             if (handler != null)
                 handler(this, EventArgs.Empty);

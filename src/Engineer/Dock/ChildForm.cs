@@ -25,9 +25,9 @@ namespace Engineer.Dock
             // Contains is asked first, because GetForm would otherwise pool a plain Form under
             // the main window's name.
             Form main = null;
-            if (global::Engineer.Static.FormsPool.Contains(global::Engineer.Formnames.MainForm))
+            if (Static.FormsPool.Contains(Formnames.MainForm))
             {
-                main = global::Engineer.Static.FormsPool.GetForm(global::Engineer.Formnames.MainForm);
+                main = Static.FormsPool.GetForm(Formnames.MainForm);
             }
 
             if (main != null && main != this && !main.IsDisposed && main.Visible)

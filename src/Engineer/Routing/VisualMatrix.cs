@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Engineer.Data;
-using Engineer.Data.ValueTypes;
 using Engineer.EngControls.UserControls;
 using Engineer.UIComponents.Base;
 
@@ -235,12 +234,7 @@ namespace Engineer.Routing
             }
             else if (e.Button == MouseButtons.Right)
             {
-                // The popup edits a copy that writes through to the node: its spin box never lets
-                // go of its target and would otherwise Invoke on a closed window when the reader
-                // thread changes the gain later.
-                var copy = (ABoundIndex)node.Gain.Clone();
-                copy.PropertyChanged += (sender, args) => node.Gain.Index = copy.Index;
-                using (var popup = new UpDownPopup(copy) { StartPosition = FormStartPosition.Manual, TopMost = true })
+                using (var popup = new UpDownPopup(node.Gain) { StartPosition = FormStartPosition.Manual, TopMost = true })
                     popup.ShowDialog();
             }
         }

@@ -82,7 +82,6 @@ namespace Engineer.EngControls.UserControls
                 _channel.ZoneNr.PropertyChanged -= ZoneChanged;
             }
             _channel = channel;
-            channel.ZoneNr.PropertyChanged -= ZoneChanged;
             channel.ZoneNr.PropertyChanged += ZoneChanged;
             ShowZone();
         }
