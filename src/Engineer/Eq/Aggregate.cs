@@ -37,30 +37,35 @@ namespace Engineer.Eq
         /// </summary>
         public void Bind(params AggregateData[] data)
         {
-            _spectra.Clear();
-            _phase_spectra.Clear();
-            foreach (var aggr in data)
+            // Filter events come on the filters' own threads; the lock keeps them from seeing a
+            // half-built set.
+            lock (_spectra)
             {
-                //Prepare the arrays
-                _spectra.Add(aggr, new float[Constants.FrequencyDomain.Length]);
-                _phase_spectra.Add(aggr, new float[Constants.FrequencyDomain.Length]);
+                _spectra.Clear();
+                _phase_spectra.Clear();
+                foreach (var aggr in data)
+                {
+                    //Prepare the arrays
+                    _spectra.Add(aggr, new float[Constants.FrequencyDomain.Length]);
+                    _phase_spectra.Add(aggr, new float[Constants.FrequencyDomain.Length]);
                 
-                //Hook the updates on the data
-                aggr.PropertyChanged -= ClientChannelChanged;
-                aggr.PropertyChanged += ClientChannelChanged;
-                foreach (var filter in Static.Workspace.Output.CrossOverFilters.GetCrossOvers(aggr.OutputChannel))
-                {
-                    filter.PropertyChanged -= FilterChanged;
-                    filter.PropertyChanged += FilterChanged; ;
+                    //Hook the updates on the data
+                    aggr.PropertyChanged -= ClientChannelChanged;
+                    aggr.PropertyChanged += ClientChannelChanged;
+                    foreach (var filter in Static.Workspace.Output.CrossOverFilters.GetCrossOvers(aggr.OutputChannel))
+                    {
+                        filter.PropertyChanged -= FilterChanged;
+                        filter.PropertyChanged += FilterChanged; ;
+                    }
+                    foreach (var filter in Static.Workspace.Output.OutputFilters.OutputEq(aggr.OutputChannel))
+                    {
+                        filter.PropertyChanged -= FilterChanged;
+                        filter.PropertyChanged += FilterChanged;
+                    }
                 }
-                foreach (var filter in Static.Workspace.Output.OutputFilters.OutputEq(aggr.OutputChannel))
-                {
-                    filter.PropertyChanged -= FilterChanged;
-                    filter.PropertyChanged += FilterChanged;
-                }
+                //First draw
+                SpectrumUpdate();
             }
-            //First draw
-            SpectrumUpdate();
         }
 
         /// <summary>
@@ -75,23 +80,26 @@ namespace Engineer.Eq
             {
                 if (e.PropertyName == "Spectrum")
                 {
-                    foreach (var key in _spectra.Keys)
+                    lock (_spectra)
                     {
-                        if (key.Enabled)
+                        foreach (var key in _spectra.Keys)
                         {
-                            var lf_eqs = Static.Workspace.Output.OutputFilters.OutputEq(key.OutputChannel);
-                            foreach (var filter in lf_eqs)
-                                if (senderFilter.Index == filter.Index)
-                                {
-                                    SpectrumUpdate();
-                                }
+                            if (key.Enabled)
+                            {
+                                var lf_eqs = Static.Workspace.Output.OutputFilters.OutputEq(key.OutputChannel);
+                                foreach (var filter in lf_eqs)
+                                    if (senderFilter.Index == filter.Index)
+                                    {
+                                        SpectrumUpdate();
+                                    }
 
-                            var crossovers = Static.Workspace.Output.CrossOverFilters.GetCrossOvers(key.OutputChannel);
-                            foreach (var crossover in crossovers)
-                                if (crossover.Index == senderFilter.Index)
-                                {
-                                    SpectrumUpdate();
-                                }
+                                var crossovers = Static.Workspace.Output.CrossOverFilters.GetCrossOvers(key.OutputChannel);
+                                foreach (var crossover in crossovers)
+                                    if (crossover.Index == senderFilter.Index)
+                                    {
+                                        SpectrumUpdate();
+                                    }
+                            }
                         }
                     }
                 }
@@ -108,34 +116,37 @@ namespace Engineer.Eq
         private void SpectrumUpdate()
         {
             this.SuspendLayout();
-            foreach (var aggr in _spectra.Keys)
+            lock (_spectra)
             {
-                for (int i = 0; i < Constants.FrequencyDomain.Length; i++)
+                foreach (var aggr in _spectra.Keys)
                 {
-                    _spectra[aggr][i] = 0;
-                    _phase_spectra[aggr][i] = 0;
-                    if (aggr.Enabled)
+                    for (int i = 0; i < Constants.FrequencyDomain.Length; i++)
                     {
-                        //Get the Spectrum for all LF EQ's
-                        foreach (var eq_filter in Static.Workspace.Output.OutputFilters.OutputEq(aggr.OutputChannel))
+                        _spectra[aggr][i] = 0;
+                        _phase_spectra[aggr][i] = 0;
+                        if (aggr.Enabled)
                         {
-                            _spectra[aggr][i] += eq_filter.GetSpectrum()[i];
-                            if (_showPhaseShift)
-                                if (eq_filter.FilterType.Value != FilterType.Bypass)
-                                    _phase_spectra[aggr][i] += eq_filter.GetPhaseSpectrum()[i];
-                        }
+                            //Get the Spectrum for all LF EQ's
+                            foreach (var eq_filter in Static.Workspace.Output.OutputFilters.OutputEq(aggr.OutputChannel))
+                            {
+                                _spectra[aggr][i] += eq_filter.GetSpectrum()[i];
+                                if (_showPhaseShift)
+                                    if (eq_filter.FilterType.Value != FilterType.Bypass)
+                                        _phase_spectra[aggr][i] += eq_filter.GetPhaseSpectrum()[i];
+                            }
 
-                        //Get the Spectrum for all X-Over's
-                        foreach (var xover_filter in Static.Workspace.Output.CrossOverFilters.GetCrossOvers(aggr.OutputChannel))
-                        {
-                            _spectra[aggr][i] += xover_filter.GetSpectrum()[i];
-                            if (_showPhaseShift)
-                                if (xover_filter.FilterType.Value != FilterType.Bypass)
-                                    _phase_spectra[aggr][i] += xover_filter.GetPhaseSpectrum()[i];
-                        }
-                    }//is_Enabled
-                }//foreach bin
-            }//foreach spectrum
+                            //Get the Spectrum for all X-Over's
+                            foreach (var xover_filter in Static.Workspace.Output.CrossOverFilters.GetCrossOvers(aggr.OutputChannel))
+                            {
+                                _spectra[aggr][i] += xover_filter.GetSpectrum()[i];
+                                if (_showPhaseShift)
+                                    if (xover_filter.FilterType.Value != FilterType.Bypass)
+                                        _phase_spectra[aggr][i] += xover_filter.GetPhaseSpectrum()[i];
+                            }
+                        }//is_Enabled
+                    }//foreach bin
+                }//foreach spectrum
+            }
             this.ResumeLayout();
             // Property events may arrive off the UI thread, so the repaint is posted through
             // BeginInvoke there.
