@@ -229,8 +229,13 @@ namespace Engineer.Tests
             }
         }
 
+        /// <summary>
+        /// Meters off first: while the reader thread applies a meter frame, the program drops
+        /// what it sends, so the next test starts without them.
+        /// </summary>
         public void Dispose()
         {
+            Static.Communication.protocolHandler.VisualsEnabled = false;
             Static.Communication.protocolHandler.ComDriver.CloseConnection();
             _process.Kill();
             _process.WaitForExit();
