@@ -33,7 +33,8 @@ namespace Engineer.Tests
 
         /// <summary>
         /// Starts the program once; each test then begins offline at access level 3, as the
-        /// program starts, with nothing answered yet.
+        /// program starts, with a new project (no links left by another test) and nothing
+        /// answered yet.
         /// </summary>
         internal static MainForm Start()
         {
@@ -44,7 +45,12 @@ namespace Engineer.Tests
             {
                 // Mono can leave the owner disabled when the harness closes nested modal
                 // dialogs in quick succession.
-                OnUi(() => { if (Application.OpenForms.Count == 1) _main.Enabled = true; });
+                OnUi(() =>
+                {
+                    if (Application.OpenForms.Count == 1) _main.Enabled = true;
+                    Static.PresetPool = new PresetPool();
+                    _main.BindAll();
+                });
                 return _main;
             }
             Static.UserSettings = new UserSettings();

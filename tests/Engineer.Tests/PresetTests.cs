@@ -22,8 +22,6 @@ namespace Engineer.Tests
         public PresetTests()
         {
             mf = App.Start();
-            Static.PresetPool = new PresetPool();
-            App.OnUi(() => mf.BindAll());
         }
 
         public void Dispose()
