@@ -33,8 +33,7 @@ namespace Engineer.Tests
 
         /// <summary>
         /// Starts the program once; each test then begins offline at access level 3, as the
-        /// program starts, with a new project (no links left by another test) and nothing
-        /// answered yet.
+        /// program starts, with no channel linked by another test and nothing answered yet.
         /// </summary>
         internal static MainForm Start()
         {
@@ -48,8 +47,7 @@ namespace Engineer.Tests
                 OnUi(() =>
                 {
                     if (Application.OpenForms.Count == 1) _main.Enabled = true;
-                    Static.PresetPool = new PresetPool();
-                    _main.BindAll();
+                    Static.Workspace.LinkData.FreeAllSlaves();
                 });
                 return _main;
             }

@@ -22,6 +22,8 @@ namespace Engineer.Tests
         public PresetTests()
         {
             mf = App.Start();
+            Static.PresetPool = new PresetPool();
+            App.OnUi(() => mf.BindAll());
         }
 
         public void Dispose()
