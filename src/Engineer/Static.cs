@@ -459,9 +459,9 @@ namespace Engineer
         _firmware_version = value;
         if (value != Program.firmware_version)
         {
-          Communication.protocolHandler.ComDriver.CloseConnection();
           Form f = FormsPool.GetForm(Formnames.MainForm);
-          f.BeginInvoke((MethodInvoker)(() =>{MessageBox.Show("The version of the firmware on the Engineer (v. "
+          f.BeginInvoke((MethodInvoker)(() =>{Communication.protocolHandler.ComDriver.CloseConnection();
+            MessageBox.Show("The version of the firmware on the Engineer (v. "
             + value +") is incompatible with the version of the software (v. "
             + Program.firmware_version +"). Please update the firmware to the latest version. The software will now exit to prevent damage to your device.",
             "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
