@@ -34,7 +34,9 @@ namespace EngiControls
                 val = Maximum;
             if (_target.Value < Minimum)
                 val = Minimum;
+            _updating = true;
             Value = val;
+            _updating = false;
             _target.PropertyChanged -= new PropertyChangedEventHandler(TargetPropertyChanged);
             _target.PropertyChanged += new PropertyChangedEventHandler(TargetPropertyChanged);
         }

@@ -41,20 +41,20 @@ namespace Engineer.Tests
             {
                 unit.Connect();
                 string file = TempFile(".epr");
-                Static.Workspace.Output.GetOutputNodeByChannel(6).Gain.Index = 150;
+                Static.Workspace.Output.GetOutputNodeByChannel(6).Gain.Index = 151;
                 App.Answer = f => App.PickFile(f, file);
                 App.OnUi(() => App.Call(mf, "SaveProject", new object[] { null }));
                 Assert.Equal(Static.VersionString + " - " + Path.GetFileName(file), mf.Text);
                 PresetPool saved = null;
                 App.OnUi(() => saved = PresetPool.FromFile(file));
-                Assert.Equal(150, saved.Workspace.Output.GetOutputNodeByChannel(6).Gain.Index);
+                Assert.Equal(151, saved.Workspace.Output.GetOutputNodeByChannel(6).Gain.Index);
 
                 // Still bound after saving: an edit reaches the unit.
                 Static.Workspace.Output.GetOutputNodeByChannel(6).Gain.Index = 160;
                 Assert.True(unit.Got("GAIN node 101 idx 160"));
 
                 App.OnUi(() => App.Call(mf, "OpenProject"));
-                Assert.Equal(150, Static.Workspace.Output.GetOutputNodeByChannel(6).Gain.Index);
+                Assert.Equal(151, Static.Workspace.Output.GetOutputNodeByChannel(6).Gain.Index);
                 Static.Workspace.Output.GetOutputNodeByChannel(6).Gain.Index = 140;
                 Assert.True(unit.Got("GAIN node 101 idx 140"));
             }
