@@ -96,6 +96,7 @@ namespace Engineer.Tests
             Program.args = new string[0];
             Assert.Equal("Wizard", Static.PresetPool.ProjectData.ProjectName.Value);
             Assert.Equal(3, SecurityControl.AccessLevel.Value);
+            Assert.True(mf.Enabled);
         }
 
         private static System.Collections.Generic.IEnumerable<Control> Controls(Control c)

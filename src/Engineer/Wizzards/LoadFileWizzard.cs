@@ -112,7 +112,7 @@ namespace Engineer.Wizzards {
 			setup.SubText = "Setting up communication";
 			pw.SetStatus( setup );
 
-			Hide();
+			Close();
 			System.Threading.Thread.Sleep( 100 );
 
 			setup.CurrentValue = 3;
