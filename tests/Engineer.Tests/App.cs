@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Windows.Forms;
 using Engineer.Data;
@@ -243,6 +245,31 @@ namespace Engineer.Tests
             Static.Communication.protocolHandler.ComDriver.CloseConnection();
             _process.Kill();
             _process.WaitForExit();
+        }
+    }
+
+    /// <summary>
+    /// A type from outside the program, which none of the program's files may get built.
+    /// </summary>
+    [Serializable]
+    sealed class Foreign
+    {
+        internal static bool Built;
+
+        [OnDeserialized]
+        private void Deserialized(StreamingContext context)
+        {
+            Built = true;
+        }
+
+        /// <summary>
+        /// Writes one as the whole content of the file.
+        /// </summary>
+        internal static void WriteTo(string file)
+        {
+            Built = false;
+            using (Stream s = File.Create(file))
+                new BinaryFormatter().Serialize(s, new Foreign());
         }
     }
 }

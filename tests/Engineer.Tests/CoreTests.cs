@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Reflection;
+using System.Threading;
 using Communications;
 using Engineer.Data;
 using Engineer.Data.OutputData;
@@ -46,6 +48,23 @@ namespace Engineer.Tests
             gain.Index = -5;
             Assert.Equal(0, gain.Index);
             Assert.Equal(3, raised);
+            Assert.IsType<EqGainIndex>(gain.Clone());
+        }
+
+        [Fact]
+        public void AFiltersSpectrumWorkerEndsWhenLetGoAndStartsAgainOnAChange()
+        {
+            var f = new Filter(80);
+            foreach (bool dispose in new[] { true, false })
+            {
+                int spectra = 0;
+                f.PropertyChanged += (s, e) => { if (e.PropertyName == "Spectrum") spectra++; };
+                f.Gain.Value = dispose ? 6 : 3;
+                Assert.True(App.WaitFor(() => spectra > 0, 5));
+                Thread worker = typeof(BaseFilter).GetField("bgw", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f) as Thread;
+                if (dispose) f.Dispose(); else f.UnHook();
+                Assert.True(worker.Join(5000));
+            }
         }
 
         [Fact]

@@ -71,8 +71,19 @@ namespace Engineer.Tests
             Assert.True(App.Saw("Error while loading file."));
             Assert.Same(pool, Static.PresetPool);
 
+            Foreign.WriteTo(bad);
+            App.OnUi(() => App.Call(mf, "OpenProject"));
+            Assert.False(Foreign.Built);
+            Assert.Same(pool, Static.PresetPool);
+
             App.OnUi(() => App.Call(mf, "SaveProject", Path.GetTempPath()));
             Assert.True(App.Saw("Bad file") || App.Saw("No permission"));
+
+            // The pages' handlers are no project data: written with them, the file fails.
+            string unsaved = TempFile(".epr");
+            App.OnUi(() => Static.PresetPool.SaveToFile(unsaved));
+            Assert.True(App.Saw("Error while saving file."));
+            Assert.False(File.Exists(unsaved));
         }
 
         [Fact]

@@ -118,6 +118,26 @@ namespace Engineer.Tests
             App.OnUi(() => back = PresetData.FromFile());
             Assert.Null(back);
             Assert.True(App.Saw("Error loading preset"));
+
+            Foreign.WriteTo(file);
+            App.OnUi(() => back = PresetData.FromFile());
+            Assert.Null(back);
+            Assert.False(Foreign.Built);
+        }
+
+        [Fact]
+        public void APresetOfOneKindHoldsNoRoutingAndCopiesWithoutIt()
+        {
+            PresetData p = Preset("Outputs");
+            p.PresetType = PresetType.Output;
+            PresetData copy = p.Clone() as PresetData;
+            Assert.Null(App.Field<RoutingPreset>(p, "_routingData"));
+            Assert.Null(App.Field<RoutingPreset>(copy, "_routingData"));
+
+            // A preset saved before its input gains were kept still copies.
+            p.PresetType = PresetType.Input;
+            typeof(InputPreset).GetField("_gainNodes", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(p.Input, null);
+            Assert.NotNull((p.Clone() as PresetData).Input.GainNodes);
         }
     }
 }

@@ -106,13 +106,13 @@ namespace Engineer.Data
 
         public object Clone()
         {
-            // This makes a deep copy of the filters, simple settings and gain nodes. It reads the
-            // fields directly, so a null _gainNodes is not replaced here.
+            // This makes a deep copy of the filters, simple settings and gain nodes. It reads them
+            // through the getters, so a preset saved without the gain nodes copies an empty set.
             return new InputPreset() 
             { 
                 InputFilters = InputFilters.Clone() as InputFilterPool,
-                _engineerSimple = _engineerSimple.Clone() as EngineerSimple,
-                _gainNodes = _gainNodes.Clone() as IndexedBaseDataCollection
+                _engineerSimple = _engineerSimpleData.Clone() as EngineerSimple,
+                _gainNodes = GainNodes.Clone() as IndexedBaseDataCollection
             };
         }
 

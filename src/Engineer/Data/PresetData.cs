@@ -82,7 +82,7 @@ namespace Engineer.Data {
             if (_routingData != null) {
                 new_preset._routingData = _routingData.Clone() as RoutingPreset;
             }
-            if (this._basscreatorData != null) {
+            if (_routingData != null && this._basscreatorData != null) {
                 new_preset._basscreatorData = _basscreatorData.Clone() as BassCreatorData;
             }
             if (_engineerAdvancedData != null) {
@@ -157,6 +157,7 @@ namespace Engineer.Data {
                 stream = dialog.OpenFile();
 
                 BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Binder = new DataFileBinder();
 
                 data = formatter.Deserialize(stream) as PresetData;
 
@@ -302,8 +303,10 @@ namespace Engineer.Data {
                         this._basscreatorData = new BassCreatorData();
                     }
                 } else {
-                    this._routingData = null;
+                    // The bass creator data lives in the routing data, whose getter would make
+                    // it anew: the routing data goes last.
                     this._basscreatorData = null;
+                    this._routingData = null;
                 }
                 // engineer advanced
                 if (createEngineerAdvanced && this._engineerAdvancedData == null) {

@@ -32,14 +32,19 @@ namespace Engineer.Data
         public static PresetPool FromFile(string filename)
         {
             FileStream filebuffer = FileTools.GetFileStream(filename, FileMode.Open);
-            Static.FormsPool.GetForm(Formnames.MainForm).Text = Static.VersionString + " - " + Path.GetFileName(filename);
-            return PoolFromStream(filebuffer);
+            PresetPool pp = PoolFromStream(filebuffer);
+            if (pp != null)
+            {
+                Static.FormsPool.GetForm(Formnames.MainForm).Text = Static.VersionString + " - " + Path.GetFileName(filename);
+            }
+            return pp;
         }
 
         internal static PresetPool PoolFromStream(Stream stream)
         {
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter =
                 new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            formatter.Binder = new DataFileBinder();
             PresetPool pp = null;
             try
             {
@@ -54,6 +59,7 @@ namespace Engineer.Data
             catch (System.Exception) //File is not a valid project file
             {
                 pp = null;
+                if (stream != null) stream.Close();
                 System.Windows.Forms.MessageBox.Show(
                     "Sorry, the file you tried to load is not a valid project data file.",
                     "Error while loading file.",
@@ -72,10 +78,20 @@ namespace Engineer.Data
             try
             {
                 formatter.Serialize(filebuffer, this);
+                filebuffer.Close();
             }
-            catch (System.Runtime.Serialization.SerializationException) { }
-            catch (System.Exception) { }
-            filebuffer.Close();
+            catch (System.Exception)
+            {
+                // A half-written file is no project: it goes, so that nothing shows it as saved.
+                try { filebuffer.Dispose(); }
+                catch (IOException) { }
+                File.Delete(filename);
+                System.Windows.Forms.MessageBox.Show(
+                    "Sorry, the project could not be written to " + filename + ".",
+                    "Error while saving file.",
+                    System.Windows.Forms.MessageBoxButtons.OK,
+                    System.Windows.Forms.MessageBoxIcon.Exclamation);
+            }
         }
 
         internal void RemoveSchedulerItem(SchedulerItem i)

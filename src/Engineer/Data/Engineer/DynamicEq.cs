@@ -89,9 +89,11 @@ namespace Engineer.Data.Engineer
 
         private void onPropertyChanged(string name)
         {
-            if (null != cg) cg(this, new PropertyChangedEventArgs(name));
+            PropertyChangedEventHandler handler = cg;
+            if (null != handler) handler(this, new PropertyChangedEventArgs(name));
         }
 
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public void UnHook()
         {
             if (null != cg)

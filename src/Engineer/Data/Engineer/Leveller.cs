@@ -173,14 +173,16 @@ namespace Engineer.Data.Engineer {
 
         void onPropertyChanged(string property_name) {
 
-            // Copying the delegate to a local first would avoid a race with UnHook on another
-            // thread.
-            if (this._propertyChanged != null) {
-                _propertyChanged(this, new PropertyChangedEventArgs(property_name));
+            // The delegate is copied to a local first, so UnHook on another thread cannot empty
+            // it between the check and the call.
+            PropertyChangedEventHandler handler = this._propertyChanged;
+            if (handler != null) {
+                handler(this, new PropertyChangedEventArgs(property_name));
             }
         }
 
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void UnHook() {
             if (_propertyChanged != null)
             {

@@ -210,9 +210,13 @@ namespace Engineer.Data.OutputData
                 rev = new AutoResetEvent(true);
             }
 
+            // Runs until Dispose or UnHook lets go of it; the next change starts a new one.
             while (true)
             {
-                if (_update_count == 0) { rev.WaitOne(); }
+                AutoResetEvent wake = rev;
+                if (wake == null || bgw != Thread.CurrentThread) { return; }
+                if (_update_count == 0) { wake.WaitOne(); }
+                if (bgw != Thread.CurrentThread) { return; }
                 _update_count = 0;
                 RecalcSpectrum();
                 if (fb != null) { fb.Invoke(this, new PropertyChangedEventArgs("Spectrum")); }
@@ -235,6 +239,7 @@ namespace Engineer.Data.OutputData
             Frequency.UnHook();
             FilterType.UnHook();
             HookMembers();
+            Dispose();
         }
 
         public virtual object Clone()
@@ -282,11 +287,14 @@ namespace Engineer.Data.OutputData
         #region IDisposable implementation
         public void Dispose()
         {
+            AutoResetEvent wake = rev;
             if (bgw != null)
             {
                 bgw = null;
             }
             rev = null;
+            // Wakes the spectrum worker, which then sees it is let go and ends.
+            if (wake != null) { wake.Set(); }
         }
         #endregion
     }

@@ -42,8 +42,8 @@ namespace Engineer.Data.ValueTypes
         public override object Clone()
         {
             
-            // The copy carries only the name and the current index.
-            object retval = new GainIndex(_my_name);
+            // The copy is of the same kind and carries only the name and the current index.
+            object retval = Activator.CreateInstance(GetType(), _my_name);
             ((GainIndex)retval)._index = this._index;
             return retval;
         }
