@@ -100,6 +100,10 @@ namespace Engineer.Tests
             Click(2, "btnRead");
             Assert.True(App.Saw("Error"));
             Assert.Equal(-9f, Static.Workspace.Output.GetOutputNodeByChannel(2).Gain.Value);
+
+            Foreign.WriteTo(eos);
+            Click(2, "btnRead");
+            Assert.False(Foreign.Built);
         }
 
         [Fact]

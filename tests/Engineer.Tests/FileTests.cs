@@ -110,6 +110,31 @@ namespace Engineer.Tests
             Assert.True(mf.Enabled);
         }
 
+        [Fact]
+        public void AFileTheLoadWizardRefusesIsNotSentToTheUnit()
+        {
+            using (var unit = new Unit())
+            {
+                string bad = TempFile(".epr");
+                File.WriteAllText(bad, "not a project");
+                PresetPool pool = Static.PresetPool;
+                Program.args = new[] { bad };
+                Static.UserSettings.AutoConnectPort = Unit.Port;
+                App.Answer = f =>
+                {
+                    if (!(f is LoadFileWizzard)) return App.Reply(f, DialogResult.OK);
+                    Controls(f).OfType<Button>().First(b => b.Visible && b.Enabled && (b.Text.StartsWith("Next") || b.Text == "Finish")).PerformClick();
+                    return false;
+                };
+                App.OnUi(() => new LoadFileWizzard());
+                Program.args = new string[0];
+                Assert.True(App.Saw("Error while loading file."));
+                Assert.Same(pool, Static.PresetPool);
+                System.Threading.Thread.Sleep(1000);
+                Assert.Equal(0, unit.Count("ERASE"));
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> Controls(Control c)
         {
             foreach (Control x in c.Controls)

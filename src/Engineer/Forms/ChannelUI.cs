@@ -215,6 +215,7 @@ namespace Engineer.Forms {
                 using (Stream fileStream = new FileStream(dialog.FileName, System.IO.FileMode.Open))
                 {
                     BinaryFormatter bFormatter = new BinaryFormatter();
+                    bFormatter.Binder = new Tools.DataFileBinder();
                     OutputPaste outputPaste = bFormatter.Deserialize(fileStream) as OutputPaste;
 
                     fileStream.Close();
@@ -234,32 +235,39 @@ namespace Engineer.Forms {
             {
                 SuspendLayout();
                 Static.Communication.protocolHandler.VisualsEnabled = false;
-                for (int i = 0; i < 8; i++)
+                // The visuals and the layout come back whatever the paste meets.
+                try
                 {
-                    Static.Workspace.Output.OutputFilters.OutputEq(channel)[i].Paste(outputPaste.eq[i]);
+                    for (int i = 0; i < 8; i++)
+                    {
+                        Static.Workspace.Output.OutputFilters.OutputEq(channel)[i].Paste(outputPaste.eq[i]);
+                        Static.Communication.protocolHandler.ComDriver.Flush();
+                        Thread.Sleep(60);
+                    }
+                    for (int i = 0; i < 2; i++)
+                    {
+                        Static.Workspace.Output.CrossOverFilters.GetCrossOvers(channel)[i].Paste(outputPaste.xover[i]);
+                        Static.Communication.protocolHandler.ComDriver.Flush();
+                        Thread.Sleep(60);
+                    }
+                    Static.Workspace.Output.GetOutputLimiter(channel).Paste(outputPaste.limiter);
+                    Static.Communication.protocolHandler.ComDriver.Flush();
+                    Thread.Sleep(60);
+
+                    Static.Workspace.Output.GetOutputNodeByChannel(channel).Paste(outputPaste.gainNode);
+                    Static.Communication.protocolHandler.ComDriver.Flush();
+                    Thread.Sleep(60);
+
+                    Static.Workspace.Output.GetPhaseDelay(channel - 1).Paste(outputPaste.phaseDelay);
                     Static.Communication.protocolHandler.ComDriver.Flush();
                     Thread.Sleep(60);
                 }
-                for (int i = 0; i < 2; i++)
+                finally
                 {
-                    Static.Workspace.Output.CrossOverFilters.GetCrossOvers(channel)[i].Paste(outputPaste.xover[i]);
-                    Static.Communication.protocolHandler.ComDriver.Flush();
-                    Thread.Sleep(60);
+                    Static.Communication.protocolHandler.VisualsEnabled = true;
+
+                    ResumeLayout();
                 }
-                Static.Workspace.Output.GetOutputLimiter(channel).Paste(outputPaste.limiter);
-                Static.Communication.protocolHandler.ComDriver.Flush();
-                Thread.Sleep(60);
-
-                Static.Workspace.Output.GetOutputNodeByChannel(channel).Paste(outputPaste.gainNode);
-                Static.Communication.protocolHandler.ComDriver.Flush();
-                Thread.Sleep(60);
-
-                Static.Workspace.Output.GetPhaseDelay(channel - 1).Paste(outputPaste.phaseDelay);
-                Static.Communication.protocolHandler.ComDriver.Flush();
-                Thread.Sleep(60);
-                Static.Communication.protocolHandler.VisualsEnabled = true;
-
-                ResumeLayout();
             }
         }
 

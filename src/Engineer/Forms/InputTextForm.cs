@@ -16,11 +16,12 @@ namespace Engineer.Forms {
 		/// form has no control box.
 		/// </summary>
 		public static string ShowDialog( string text ) {
-			var form = new InputTextForm();
-			form.label.Text = text;
-			form.ShowDialog();
+			using ( var form = new InputTextForm() ) {
+				form.label.Text = text;
+				form.ShowDialog();
 
-			return form.textBox1.Text;
+				return form.textBox1.Text;
+			}
 		}
 
 		private void glassButton1_Click( object sender, EventArgs e ) {

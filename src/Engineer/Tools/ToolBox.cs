@@ -105,10 +105,13 @@ namespace Engineer.Tools
         public static void RenderTextFromRight(string text, Graphics g, Point p, Font f, Color textcolor)
         {
             SizeF FontSize = g.MeasureString(text, f);
-            g.DrawString(text,
-                         f,
-                         new SolidBrush(textcolor),
-                         new PointF(p.X - FontSize.Width, p.Y));
+            using (SolidBrush brush = new SolidBrush(textcolor))
+            {
+                g.DrawString(text,
+                             f,
+                             brush,
+                             new PointF(p.X - FontSize.Width, p.Y));
+            }
         }
     }
 }

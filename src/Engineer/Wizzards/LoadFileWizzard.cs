@@ -21,9 +21,9 @@ namespace Engineer.Wizzards {
 		private void StepChanges( WizardBase.WizardControl sender, WizardBase.WizardClickEventArgs args ) {
 			// Step 1? show communication ?
 			if ( wizardControl.CurrentStepIndex == 1 ) {
-				// A port of -1 means no serial port is configured, so the sync step is dropped and
-				// Next goes straight to finish.
-				if ( Static.UserSettings.AutoConnectPort == -1 ) {
+				// A port of -1 (or 0) means no serial port is configured, so the sync step is
+				// dropped and Next goes straight to finish.
+				if ( Static.UserSettings.AutoConnectPort <= 0 ) {
 					// no comport, so remove unnecessary step
 					if ( wizardControl.WizardSteps.Contains( step_sync ) ) {
 						wizardControl.WizardSteps.Remove( step_sync );
@@ -59,7 +59,7 @@ namespace Engineer.Wizzards {
 			var s = new StringBuilder();
 			s.AppendLine( "- The file " + Program.args[0] + " will be loaded." );
 			s.AppendLine();
-			if ( Static.UserSettings.AutoConnectPort > -1 ) {
+			if ( Static.UserSettings.AutoConnectPort > 0 ) {
 				s.AppendLine( "- A connection on comport " + Static.UserSettings.AutoConnectPort + " will be opened" );
 				s.AppendLine();
 				if ( rb_sync.Checked ) {
@@ -105,8 +105,15 @@ namespace Engineer.Wizzards {
 			pw.SetStatus( setup );
 			pw.Show();
 
-			// The loaded file replaces the global preset pool before anything is bound to it.
-			Static.PresetPool = Data.PresetPool.FromFile( Program.args[0] );
+			// The loaded file replaces the global preset pool before anything is bound to it. A
+			// file that is refused, with its message, leaves the project and the unit as they are.
+			Data.PresetPool pool = Data.PresetPool.FromFile( Program.args[0] );
+			if ( pool == null ) {
+				pw.Close();
+				Close();
+				return;
+			}
+			Static.PresetPool = pool;
 
 			setup.CurrentValue = 2;
 			setup.SubText = "Setting up communication";
