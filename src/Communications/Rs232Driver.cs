@@ -98,7 +98,7 @@ namespace Communications
 				// is still queued.
 				this.AckNackReceived(true);
 			}
-			lock (outbound_stream)
+			lock (outbound_lock)
 			{
 				outstream_offset = 0;
 			}
@@ -136,10 +136,11 @@ namespace Communications
 						{
 							if (!value && _flowcontrol_timeout_timer != null)
 							{
-								// Releases a sender that may be waiting on an acknowledgement
-								// before flow control turns off. After this, AckNackReceived
-								// ignores calls.
-								this.AckNackReceived(true);
+								// Releases a sender that may be waiting on an acknowledgement;
+								// the flag is off already, so AckNackReceived would ignore it.
+								// After this, AckNackReceived ignores calls.
+								this.acknack_status = true;
+								this.acknack_received.Set();
 								_flowcontrol_timeout_timer.Dispose();
 								_flowcontrol_timeout_timer = null;
 							}
@@ -200,10 +201,11 @@ namespace Communications
 		}
 
 		/// <summary>
-		/// Shared send queue filled from index 0 up to outstream_offset. Nothing checks its
-		/// capacity, so writes beyond 400000 bytes throw.
+		/// Shared send queue filled from index 0 up to outstream_offset, under outbound_lock. It
+		/// grows when a packet does not fit, e.g. while a stalled sender lets it fill up.
 		/// </summary>
 		volatile private byte[] outbound_stream = new byte[400000];
+		private readonly object outbound_lock = new object();
 		private AutoResetEvent data_offered = new AutoResetEvent(false);
 		private AutoResetEvent acknack_received = new AutoResetEvent(false);
 
@@ -366,8 +368,9 @@ namespace Communications
 					Thread.Sleep(SEND_DELAY);
 				}
 				Rs232Driver.PackageData(ref data);
-				lock (outbound_stream)
+				lock (outbound_lock)
 				{
+					MakeRoom(data.Length);
 					for (int i = 0; i < data.Length; i++)
 					{
 						outbound_stream[i + outstream_offset] = data[i];
@@ -375,6 +378,19 @@ namespace Communications
 					outstream_offset += data.Length;
 				}
 				data_offered.Set();
+			}
+		}
+
+		/// <summary>
+		/// Makes room in the send queue for length more bytes; called under outbound_lock.
+		/// </summary>
+		private void MakeRoom(int length)
+		{
+			if (outstream_offset + length > outbound_stream.Length)
+			{
+				byte[] bigger = new byte[2 * (outstream_offset + length)];
+				Array.Copy(outbound_stream, bigger, outstream_offset);
+				outbound_stream = bigger;
 			}
 		}
 
@@ -386,8 +402,9 @@ namespace Communications
 		{
 			if (_last_package_sent != null)
 			{
-				lock (outbound_stream)
+				lock (outbound_lock)
 				{
+					MakeRoom(_last_package_sent.Length);
 					for (int i = 0; i < _last_package_sent.Length; i++)
 					{
 						outbound_stream[i + outstream_offset] = _last_package_sent[i];
@@ -437,7 +454,7 @@ namespace Communications
 				byte[] data;
 				// Takes the whole queue under the lock and resets the offset, so producers can
 				// append while it is written out.
-				lock (outbound_stream)
+				lock (outbound_lock)
 				{
 					data = new byte[outstream_offset];
 					for (int i = 0; i < outstream_offset; i++)
@@ -473,7 +490,7 @@ namespace Communications
 							int try_send_counter = 0;
 							// Each frame is written at most 6 times, on counts 0 to 5, until
 							// AckNackReceived sets acknack_status. The timeout event fires when
-							// the count reaches 5, before the last try.
+							// the count reaches 5 unacknowledged, before the last try.
 							while (!acknack_status && try_send_counter <= 5 && !_close_sender_thread)
 							{
 								lock (port)
@@ -505,10 +522,11 @@ namespace Communications
 								}
 								acknack_received.Reset();
 								try_send_counter++;
-								if (try_send_counter == 5) { if(this._communicationTimeOut != null) this._communicationTimeOut(this, EventArgs.Empty); }
+								if (try_send_counter == 5 && !acknack_status) { if(this._communicationTimeOut != null) this._communicationTimeOut(this, EventArgs.Empty); }
 							}
-							i++;
 						}
+						// Past the frame's checksum, or past a byte that starts no frame.
+						i++;
 					}
 				}
 				else
@@ -737,6 +755,13 @@ namespace Communications
 		{
 			this._close_sender_thread = true;
 			this.UnhookTimeout();
+			if (_flowcontrol_timeout_timer != null) _flowcontrol_timeout_timer.Dispose();
+			if (_timer_status_updater != null)
+			{
+				// Its last word on the status bar, which another driver may take over.
+				_timer_status_updater.Dispose();
+				FormsPool.GetForm<MainForm>(Formnames.MainForm).SetComLabel("DISCONNECTED");
+			}
 			if (port != null)
 			{
 				lock (port)

@@ -232,9 +232,8 @@ namespace Engineer
               if (ReferenceEquals(null, PresetPool))
                 PresetPool = new PresetPool();
               // The maximum matches the steps counted below: 1 project data, 1 erase header, 28
-              // erases, 1 cache, 1 per preset, 1 workspace, 1 cleanup. That is 33 + Count, so the
-              // bar never reaches the set maximum of 36 + Count.
-              status.NewMaximum = 36 + PresetPool.Count;
+              // erases, 1 cache, 1 per preset, 1 workspace, 1 cleanup. That is 33 + Count.
+              status.NewMaximum = 33 + PresetPool.Count;
               status.CurrentValue = 0;
 
               win.SetStatus(status);
@@ -309,6 +308,7 @@ namespace Engineer
             }
             finally
             {
+              bool retried = false;
               if (Communication.protocolHandler.ComDriver.IsConnected)
               {
                 Communication.protocolHandler.SendPostSync();
@@ -338,6 +338,7 @@ namespace Engineer
                           // Retrying starts a new thread and registers new cancel and timeout
                           // handlers. The callbacks are passed on, so they run again after the
                           // retry finishes.
+                          retried = true;
                           Synchronize(callbacks);
                       }
                       else
@@ -358,6 +359,7 @@ namespace Engineer
                                           "Synchronization cancelled", MessageBoxButtons.YesNo,
                                           MessageBoxIcon.Question) == DialogResult.Yes)
                           {
+                              retried = true;
                               Synchronize(callbacks);
                           }
                           else
@@ -378,6 +380,7 @@ namespace Engineer
                                           "Communication timeout", MessageBoxButtons.YesNo,
                                           MessageBoxIcon.Hand) == DialogResult.Yes)
                           {
+                              retried = true;
                               Synchronize(callbacks);
                           }
                           else
@@ -399,11 +402,12 @@ namespace Engineer
                   break;
               }
               // Callbacks run after any result prompt has been answered, whatever the outcome,
-              // with no arguments.
-              foreach (Delegate d in callbacks)
-              {
-                d.DynamicInvoke();
-              }
+              // with no arguments; after a retry, only once that retry has ended.
+              if (!retried)
+                foreach (Delegate d in callbacks)
+                {
+                  d.DynamicInvoke();
+                }
               Process.GetCurrentProcess().PriorityClass = ProcessPriorityClass.Normal;
             }
             // Runs after the finally block even on failure. If the thread was aborted, the

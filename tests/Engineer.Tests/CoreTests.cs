@@ -111,5 +111,13 @@ namespace Engineer.Tests
             Rs232Driver.PackageData(ref data);
             Assert.Equal(new byte[] { 0xFE, 0x0C, 0x05, 0xB4, 0xFF, 0x43 }, data);
         }
+
+        [Fact]
+        public void OfflineTheSendQueueTakesEveryPacket()
+        {
+            var offline = new Rs232Driver();
+            for (int i = 0; i < 100000; i++)
+                offline.StartSendingPacket(new byte[] { 0x13, 0x00 });
+        }
     }
 }

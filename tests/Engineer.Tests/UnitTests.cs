@@ -116,6 +116,62 @@ namespace Engineer.Tests
                 App.OnUi(() => Static.Synchronize(new MethodInvoker(() => over.Set())));
                 Assert.True(over.WaitOne(60000));
                 Assert.True(App.Saw("Synchronization cancelled"));
+
+                // Retried, the upload ends once, after the retry.
+                Form cancelled = null;
+                App.Answered.Clear();
+                App.Answer = f =>
+                {
+                    if (f is LoginForm) return App.LogIn(f, "MASTER");
+                    if (!(f is ProgressWindow)) return App.Reply(f, f.Text == "Synchronization cancelled" ? DialogResult.Yes : DialogResult.OK);
+                    if (cancelled == null) cancelled = f;
+                    if (f == cancelled) f.Controls.OfType<Button>().First().PerformClick();
+                    return false;
+                };
+                var ends = new System.Collections.Generic.List<bool>();
+                App.OnUi(() => Static.Synchronize(new MethodInvoker(() => { lock (ends) ends.Add(App.Saw("Notification")); })));
+                Assert.True(App.WaitFor(() => App.Saw("Notification"), 90));
+                Thread.Sleep(2000);
+                Assert.Equal(new[] { true }, ends.ToArray());
+            }
+        }
+
+        [Fact]
+        public void UnderFlowControlTheSenderGoesPastAnOddFrameAndIsLetGoWhenItEnds()
+        {
+            using (var unit = new Unit())
+            {
+                unit.Connect();
+                ph.ComDriver.FlowControlEnabled = true;
+                // A payload byte FF ends its frame early; the rest of it starts no frame.
+                ph.ComDriver.StartSendingPacket(new byte[] { 0x13, 0xFF, 0x00 });
+                Static.Workspace.Output.GetOutputNodeByChannel(6).Gain.Index = 150;
+                Assert.True(unit.Got("GAIN node 101 idx 150"));
+
+                // The unit answers no empty frame: the sender waits for it until flow control ends.
+                ph.ComDriver.StartSendingPacket(new byte[0]);
+                Thread.Sleep(500);
+                ph.ComDriver.FlowControlEnabled = false;
+                Static.Workspace.Output.GetOutputNodeByChannel(6).Gain.Index = 151;
+                Assert.True(App.WaitFor(() => unit.Count("GAIN node 101 idx 151") > 0, 3));
+            }
+        }
+
+        [Fact]
+        public void APasswordChangeReachesTheUnitUnlessAnotherLevelUsesIt()
+        {
+            using (var unit = new Unit())
+            {
+                App.Answer = f => f is LoginForm ? App.LogIn(f, "MASTER") : App.Reply(f, DialogResult.OK);
+                ph.Initialize(Unit.Port);
+                Assert.True(ph.RequestUserAuthentication(true));
+                bool changed = true;
+                App.OnUi(() => changed = SecurityControl.ChangePassword(2, "guest", null));
+                Assert.False(changed);
+                Assert.True(App.Saw("Can't use this pasword"));
+                App.OnUi(() => changed = SecurityControl.ChangePassword(2, "BRAVO", null));
+                Assert.True(changed);
+                Assert.True(unit.Got("PASSWORD slot 1 'BRAVO"));
             }
         }
 

@@ -171,7 +171,7 @@ namespace Engineer.Communications
                 this.ComDriver.CloseConnection();
                 Engineer.Controller.SecurityControl.AccessLevel.Value = 3;
             }
-            if (secure)
+            if (secure && this.ComDriver.IsConnected)
             {
                 this.Login();
             }
@@ -227,21 +227,27 @@ namespace Engineer.Communications
             {
                 Thread.CurrentThread.Name = "Visual keepalive thread";
             }
-            if (this._visualsEnabled && !this.ComDriver.FlowControlEnabled)
+            // Initialize may set the driver to null meanwhile, so one copy serves the whole call.
+            Rs232Driver driver = this.ComDriver;
+            if (driver == null)
+            {
+                return;
+            }
+            if (this._visualsEnabled && !driver.FlowControlEnabled)
             {
                 byte[] packet = new byte[] { 0x13, 0x01 };
-                if (this.ComDriver != null)
+                if (driver != null)
                 {
-                    this.ComDriver.StartSendingPacket(packet);
+                    driver.StartSendingPacket(packet);
                 }
             }
-            else if (!this.ComDriver.FlowControlEnabled)
+            else if (!driver.FlowControlEnabled)
             {
                 byte[] packet;
                 packet = new byte[] { 0x13, 0x00 };
-                if (this.ComDriver != null)
+                if (driver != null)
                 {
-                    this.ComDriver.StartSendingPacket(packet);
+                    driver.StartSendingPacket(packet);
                 }
             }
         }
@@ -2485,6 +2491,11 @@ namespace Engineer.Communications
             }
             catch
             {
+                // A failure that no cancel or timeout recorded is no finished sync.
+                if (this._sync_cancelreason == SyncStatus.Done)
+                {
+                    this._sync_cancelreason = SyncStatus.Busy;
+                }
                 mf.Invoke(mf.enabler, new object[] {true});
             }
             finally
@@ -2538,6 +2549,13 @@ namespace Engineer.Communications
                                                       });
                         }
                         mainform.Invoke(mi);
+                        break;
+                    case SyncStatus.Busy:
+                        Static.FormsPool.GetForm(Formnames.MainForm)
+                              .Invoke(new MethodInvoker(delegate
+                                                            {
+                                                                MessageBox.Show(Static.FormsPool.GetForm(Formnames.MainForm), "The synchronization procedure didn't finnish correctly. As a result, what you see on your screen, might not actually represent what's stored on the device. You should synchronize to fix this.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                                            }));
                         break;
                     case SyncStatus.Done:
                         break;
@@ -2635,6 +2653,14 @@ namespace Engineer.Communications
         public void Dispose()
         {
             this.stopReader = true;
+            if (this.visualTimer != null)
+            {
+                this.visualTimer.Dispose();
+            }
+            if (this.ComDriver != null)
+            {
+                this.ComDriver.Dispose();
+            }
             if (this.memory != null)
             {
                 this.memory.Close();

@@ -79,7 +79,8 @@ namespace Engineer.Controller
             for (Int32 a = 0; a < _passwords.Length; a++)
             {
                 // The level's own slot may match, so re-entering the same password is not refused.
-                if (pass == _passwords[a] && (level - 1) != a)
+                // Letter case is ignored, as Login ignores it.
+                if (String.Equals(pass, _passwords[a], StringComparison.InvariantCultureIgnoreCase) && (level - 1) != a)
                 {
                     MessageBox.Show(owner,
                         "The password you entered is already in use for a different acceslevel, please enter a password that's unique from other passwords in use.",
@@ -97,7 +98,7 @@ namespace Engineer.Controller
             {
                 Static.Communication.protocolHandler.RequestUserAuthentication(true);
             }
-            return false;
+            return true;
         }
     }
 }
