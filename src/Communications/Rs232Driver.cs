@@ -449,6 +449,11 @@ namespace Communications
 				{
 					break;
 				}
+				catch (System.IO.IOException)
+				{
+					// The port is gone, e.g. its adapter was unplugged: nothing is sent any more.
+					break;
+				}
 
 
 				byte[] data;

@@ -158,6 +158,23 @@ namespace Engineer.Tests
         }
 
         [Fact]
+        public void ALostLinkEndsTheSenderAndNotTheProgram()
+        {
+            bool crashed = false;
+            UnhandledExceptionEventHandler crash = (s, e) => crashed = true;
+            AppDomain.CurrentDomain.UnhandledException += crash;
+            var unit = new Unit();
+            unit.Connect();
+            Process standIn = App.Field<Process>(unit, "_process");
+            standIn.Kill();
+            standIn.WaitForExit();
+            Assert.True(App.Field<Thread>(ph.ComDriver, "worker_sendthread").Join(10000));
+            ph.ComDriver.CloseConnection();
+            AppDomain.CurrentDomain.UnhandledException -= crash;
+            Assert.False(crashed);
+        }
+
+        [Fact]
         public void APasswordChangeReachesTheUnitUnlessAnotherLevelUsesIt()
         {
             using (var unit = new Unit())
