@@ -129,8 +129,8 @@ namespace Engi
             // Double-clicks on the rightmost 21 pixels, the arrow area, open no popup.
             if (e.X < this.Width - 21 && _showpopup)
             {
-                Form f = new UpDownPopup(this._target) { StartPosition = FormStartPosition.Manual, TopMost = true };
-                f.ShowDialog();
+                using (Form f = new UpDownPopup(this._target) { StartPosition = FormStartPosition.Manual, TopMost = true })
+                    f.ShowDialog();
             }
         }
 

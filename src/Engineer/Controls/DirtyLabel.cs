@@ -25,18 +25,31 @@ namespace Engineer.Controls
 
         public void Bind()
         {
-            Static.PresetPool.ActivePreset.PropertyChanged += delegate
-            {
-                // Replacing the text drops any asterisk, so the flag is cleared with it.
-                this.Text = Static.PresetPool.ActivePreset.Value;
-                isDirty = false;
-                Monitor(Static.Workspace);
-            };
+            // Removing before adding keeps repeated Bind calls from attaching the handler twice.
+            Static.PresetPool.ActivePreset.PropertyChanged -= ActivePresetChanged;
+            Static.PresetPool.ActivePreset.PropertyChanged += ActivePresetChanged;
 
             this.Text = Static.PresetPool.ActivePreset.Value;
             // An empty preset name shows a placeholder instead of a blank label.
             if (this.Text.Equals(string.Empty))
                 this.Text = "(No preset active)";
+        }
+
+        private void ActivePresetChanged(object sender, PropertyChangedEventArgs e)
+        {
+            // Replacing the text drops any asterisk, so the flag is cleared with it.
+            this.Text = Static.PresetPool.ActivePreset.Value;
+            if (this.Text.Equals(string.Empty))
+                this.Text = "(No preset active)";
+            isDirty = false;
+            Monitor(Static.Workspace);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                Static.PoolChanged -= Static_PoolChanged;
+            base.Dispose(disposing);
         }
 
         /// <summary>

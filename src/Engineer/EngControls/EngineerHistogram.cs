@@ -93,9 +93,8 @@ namespace Engineer.EngControls
         {
             if (channelIndex == BoundChannel)
             {
-                // The sample is stored as a byte, so a negative level wraps around: -1 becomes 255
-                // and is then drawn far below the bottom edge.
-                this.level.Add((byte)level);
+                // The sample is stored as it is, so a negative level stays negative.
+                this.level.Add(level);
                 // The data arrives off the UI thread, so the repaint is marshalled through
                 // BeginInvoke; that call throws when the handle is gone, and those exceptions are
                 // swallowed.

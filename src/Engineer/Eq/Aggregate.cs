@@ -157,14 +157,16 @@ namespace Engineer.Eq
         }
         protected void RecalcSize()
         {
-            // Zero-gain gradient stop = maxGain / (|max| + |min|). For example, max 12 and min -24
-            // give 12 / 36 = 0.333. When both are zero this divides by zero.
+            // The -90 degree brush runs from the bottom upward, so the zero-gain gradient stop is
+            // |minGain| / (|max| + |min|). For example, max 12 and min -24 give 24 / 36 = 0.667.
+            // When both are zero this divides by zero.
             float windowHeight = Math.Abs(this._maxGain) + Math.Abs(this._minGain);
-            float gradientZeroLevel = (float)_maxGain / (float)windowHeight;
+            float gradientZeroLevel = Math.Abs(_minGain) / (float)windowHeight;
             // Positions must rise from 0 to 1 and match the three colours one for one.
             blend.Positions = new float[] { 0, gradientZeroLevel, 1 };
             blend.Colors = colors;
 
+            if (brush != null) brush.Dispose();
             brush = new System.Drawing.Drawing2D.LinearGradientBrush(
                 this.ClientRectangle,
                 Color.Pink,
@@ -192,9 +194,10 @@ namespace Engineer.Eq
                 pixelX = FrequencyToPixel(pixelX);
                 float size = 1;
 
-                e.Graphics.DrawLine(new Pen(Constants.AGGREGATE_GRID, size),
-                    pixelX, 0,
-                    pixelX, this.Height);
+                using (Pen gridPen = new Pen(Constants.AGGREGATE_GRID, size))
+                    e.Graphics.DrawLine(gridPen,
+                        pixelX, 0,
+                        pixelX, this.Height);
                 string Grid_text = NumericTools.DoubleToKSring((float)frequency);
                 Size dims = TextRenderer.MeasureText(Grid_text, this.Font);
                 // The label is drawn to the left of its grid line.
@@ -213,8 +216,9 @@ namespace Engineer.Eq
                 {
                     int pixelY = (int)GainToPixels(gainValue);
                     int size = 1;
-                    e.Graphics.DrawLine(new Pen(Constants.AGGREGATE_GRID, size),
-                        0, pixelY, this.Width, pixelY);
+                    using (Pen gridPen = new Pen(Constants.AGGREGATE_GRID, size))
+                        e.Graphics.DrawLine(gridPen,
+                            0, pixelY, this.Width, pixelY);
                     string Grid_text = NumericTools.DoubleToKSring(gainValue);
                     Size dims = TextRenderer.MeasureText(Grid_text, this.Font);
                     e.Graphics.DrawString(Grid_text, this.Font, Brushes.Black,
@@ -228,9 +232,10 @@ namespace Engineer.Eq
             //Draw zero line
             int y_null = (int)((float)(Math.Abs(this._maxGain) / windowHeight) * this.Height);
             // Integer division sets the pen width, so a 300 px control gets width 1.
-            e.Graphics.DrawLine(new Pen(Constants.GRIDZERO, this.Height / 200),
-                 0, y_null,
-                 this.Width, y_null);
+            using (Pen zeroPen = new Pen(Constants.GRIDZERO, this.Height / 200))
+                e.Graphics.DrawLine(zeroPen,
+                     0, y_null,
+                     this.Width, y_null);
             
             if(_showPhaseShift)
             {
@@ -254,29 +259,34 @@ namespace Engineer.Eq
             }
 
             //Draw curves
-            if (_spectra.Keys.Count > 0)
+            // The filters' threads refill the sums meanwhile; the lock keeps them from changing
+            // under the pen.
+            lock (_spectra)
             {
-                foreach (var channel in _spectra.Keys)
+                if (_spectra.Keys.Count > 0)
                 {
-                    if (channel.Enabled)
+                    foreach (var channel in _spectra.Keys)
                     {
-                        PointF[] points = new PointF[Constants.FrequencyDomain.Length];
-                        for (int i = 0; i < points.Length; i++)
+                        if (channel.Enabled)
                         {
-                            // x is linear in bin index. The last bin lands at width * (n - 1) / n,
-                            // not at the right edge.
-                            float x = (float)((float)i / (float)domain * (float)width);
-                            float y = (float)(this.GainToPixels(this._spectra[channel][i]));
-                            points[i] = new PointF(x, y);
-                        }
+                            PointF[] points = new PointF[Constants.FrequencyDomain.Length];
+                            for (int i = 0; i < points.Length; i++)
+                            {
+                                // x is linear in bin index. The last bin lands at width * (n - 1) / n,
+                                // not at the right edge.
+                                float x = (float)((float)i / (float)domain * (float)width);
+                                float y = (float)(this.GainToPixels(this._spectra[channel][i]));
+                                points[i] = new PointF(x, y);
+                            }
                         
-                        using (Pen pen = new Pen(channel.DisplayColor, 2f))
-                        {
-                            // Tension 0 joins the bins with straight segments.
-                            e.Graphics.DrawCurve(pen, points, 0, Constants.FrequencyDomain.Length - 1, 0);
+                            using (Pen pen = new Pen(channel.DisplayColor, 2f))
+                            {
+                                // Tension 0 joins the bins with straight segments.
+                                e.Graphics.DrawCurve(pen, points, 0, Constants.FrequencyDomain.Length - 1, 0);
+                            }
+                            if(_showPhaseShift)
+                                DrawSummedPhase(channel, channel.DisplayColor, e, width, domain, y_null);
                         }
-                        if(_showPhaseShift)
-                            DrawSummedPhase(channel, channel.DisplayColor, e, width, domain, y_null);
                     }
                 }
             }
@@ -344,7 +354,8 @@ namespace Engineer.Eq
             p_points[p_points.Length - 1] = new PointF(this.ClientRectangle.Width, y_null);
             // DrawBeziers needs 3k + 1 points, so FrequencyDomain.Length must have that form or
             // this throws ArgumentException.
-            e.Graphics.DrawBeziers(new Pen(c), p_points);
+            using (Pen phasePen = new Pen(c))
+                e.Graphics.DrawBeziers(phasePen, p_points);
         }
 
     }

@@ -208,6 +208,17 @@ namespace Engineer.Eq {
         /// Swallows typed characters, so the type can only be picked from the list.
         /// </summary>
         protected override void OnKeyPress(KeyPressEventArgs e) {
+            e.Handled = true;
+        }
+
+        /// <summary>
+        /// The filter outlives the control, so it lets go of it here.
+        /// </summary>
+        protected override void Dispose(bool disposing) {
+            if (disposing && filter != null) {
+                filter.PropertyChanged -= FilterChanged;
+            }
+            base.Dispose(disposing);
         }
 
     }

@@ -51,7 +51,8 @@ namespace Engineer.UIComponents
         public DomainControl()
             : base()
         {
-
+            // OnKeyDown steps on the arrow keys itself; the base would step a second time.
+            InterceptArrowKeys = false;
         }
 
 

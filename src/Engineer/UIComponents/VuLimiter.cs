@@ -61,6 +61,11 @@ namespace Engineer.UIComponents {
 
             float height = 0;
 
+            // Each paint makes its own brush; the last one goes first.
+            if (this.brush != null) {
+                this.brush.Dispose();
+            }
+
             if (Orientation != Orientation.Horizontal) {
                 // *** VVErrtiKALL
                 this.brush = new LinearGradientBrush(this.ClientRectangle, Color.Black, Color.Black, -90);

@@ -290,12 +290,14 @@ namespace Torvora.Eq
                     {
                         float total = Math.Abs((float)_maxGain) +
                             Math.Abs((float)_minGain);
-                        // Fraction of the height above 0 dB, e.g. 15 / (15 + 27.5) ≈ 0.353.
-                        float zero = (float)_maxGain / total;
+                        // The -90 degree brush runs upward, so the stop is the fraction of the
+                        // height below 0 dB, e.g. 27.5 / (15 + 27.5) ≈ 0.647.
+                        float zero = Math.Abs((float)_minGain) / total;
 
                         blend.Positions = new Single[] { 0.0f, zero, 1.0f };
                         blend.Colors = backColors;
 
+                        if (brush != null) brush.Dispose();
                         brush =
                             new LinearGradientBrush(ClientRectangle,
                             Color.Black, Color.Black, -90);

@@ -10,6 +10,8 @@ namespace Engineer.EngControls.Binding
 
         public void Bind(NotifyingString target)
         {
+            if (_target != null)
+                _target.PropertyChanged -= TargetChanged;
             _target = target;
 
             Text = target.ToString();

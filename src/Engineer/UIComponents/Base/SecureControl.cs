@@ -26,8 +26,20 @@ namespace Engineer.UIComponents.Base {
       }
     }
 
+    private readonly PropertyChangedEventHandler accessChanged;
+
     public SecureControl() {
-      SecurityControl.AccessLevel.PropertyChanged += (sender, e) => { SecurityUpdate(); };
+      accessChanged = (sender, e) => { SecurityUpdate(); };
+      SecurityControl.AccessLevel.PropertyChanged += accessChanged;
+    }
+
+    /// <summary>
+    /// The access level outlives the control, so it lets go of it here.
+    /// </summary>
+    protected override void Dispose(bool disposing) {
+      if (disposing)
+        SecurityControl.AccessLevel.PropertyChanged -= accessChanged;
+      base.Dispose(disposing);
     }
 
     protected virtual void SecurityUpdate() {
