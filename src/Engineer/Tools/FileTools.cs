@@ -18,7 +18,7 @@ namespace Engineer.Tools
       FileStream fs = null;
       try
       {
-        fs = new FileStream(filename, mode, mode == FileMode.Open ? FileAccess.Read : FileAccess.Write);
+        fs = new FileStream(filename, mode);
       }
       catch (FileNotFoundException)
       {
