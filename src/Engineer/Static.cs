@@ -336,8 +336,8 @@ namespace Engineer
                                       MessageBoxIcon.Hand) == DialogResult.Yes)
                       {
                           // Retrying starts a new thread and registers new cancel and timeout
-                          // handlers. The callbacks are passed on, so they run again after the
-                          // retry finishes.
+                          // handlers. The callbacks are passed on, so they run once the retry
+                          // finishes.
                           retried = true;
                           Synchronize(callbacks);
                       }

@@ -236,19 +236,13 @@ namespace Engineer.Communications
             if (this._visualsEnabled && !driver.FlowControlEnabled)
             {
                 byte[] packet = new byte[] { 0x13, 0x01 };
-                if (driver != null)
-                {
-                    driver.StartSendingPacket(packet);
-                }
+                driver.StartSendingPacket(packet);
             }
             else if (!driver.FlowControlEnabled)
             {
                 byte[] packet;
                 packet = new byte[] { 0x13, 0x00 };
-                if (driver != null)
-                {
-                    driver.StartSendingPacket(packet);
-                }
+                driver.StartSendingPacket(packet);
             }
         }
 
