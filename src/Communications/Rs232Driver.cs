@@ -56,7 +56,7 @@ namespace Communications
 			get { return port; }
 		}
 
-		private int _canSend = 0;
+		private int _sendBlocks = 0;
 
 		/// <summary>
 		/// This is a counter, not a flag. Every false adds one block and every true removes one,
@@ -65,12 +65,12 @@ namespace Communications
 		/// </summary>
 		public bool CanSend
 		{
-			get { return _canSend <= 0; }
+			get { return _sendBlocks <= 0; }
 			set { if (!value) {
-			    _canSend++; } else
+			    _sendBlocks++; } else
 			    {
-					_canSend--;
-					if (_canSend < 0) _canSend = 0;
+					_sendBlocks--;
+					if (_sendBlocks < 0) _sendBlocks = 0;
 			    }
 			}
 		}
@@ -162,9 +162,9 @@ namespace Communications
 				string nr = port.Trim( new char[]{'C','O','M'} );
 				try
 				{
-					int byee = int.Parse(nr);
+					int portNumber = int.Parse(nr);
 					SerialPort p = new SerialPort(port);
-					PortAvailabillity a = PortAvailabillity.Available;
+					PortAvailabillity availability = PortAvailabillity.Available;
 					try
 					{
 						if (p.IsOpen) { p.Close(); }
@@ -180,14 +180,14 @@ namespace Communications
 							}
 							catch (UnauthorizedAccessException)
 							{
-								a = PortAvailabillity.InUse;
+								availability = PortAvailabillity.InUse;
 							}}
 					}
 					catch (Exception)
 					{
-						a = PortAvailabillity.InUse;
+						availability = PortAvailabillity.InUse;
 					}
-					ret.Add(byee, a);
+					ret.Add(portNumber, availability);
 				}
 				catch (System.IO.IOException)
 				{
@@ -305,21 +305,21 @@ namespace Communications
 				if (port.BytesToRead > 0)
 				{
 					byte[] data;
-					int startat = 0;
+					int readCount = 0;
 
 					lock (port)
 					{
 						// Reads only what is buffered now. The array is cut down if Read returns
 						// fewer bytes.
 						data = new byte[port.BytesToRead];
-						startat += port.Read(data, 0, data.Length);
-						if (startat != data.Length)
+						readCount += port.Read(data, 0, data.Length);
+						if (readCount != data.Length)
 						{
-							byte[] shortened_data = new byte[startat];
-							Array.Copy(data, shortened_data, startat);
+							byte[] shortened_data = new byte[readCount];
+							Array.Copy(data, shortened_data, readCount);
 							data = shortened_data;
 						}
-						bytes_read += startat;
+						bytes_read += readCount;
 					}
 					if (_dataReceived != null)
 					{
@@ -729,13 +729,13 @@ namespace Communications
 		public static void PackageData(ref byte[] data)
 		{
 			// Add PackageInfo
-			byte[] b1 = data;
-			data = new byte[b1.Length + 3];
+			byte[] payload = data;
+			data = new byte[payload.Length + 3];
 			data[0] = 0xfe;
 			data[data.Length - 2] = 0xff;
 			for (int i = 1; i < data.Length - 2; i++)
 			{
-				data[i] = b1[i - 1];
+				data[i] = payload[i - 1];
 			}
 			// Add Checksum
 			int length = data.Length - 2;

@@ -197,7 +197,7 @@ namespace Engineer
       EngDebug.WriteLine("Starting Synchronization");
       // Runs on a background thread. Every UI call from here goes through Invoke or BeginInvoke on
       // the main form or progress window.
-      ThreadStart _s = () => 
+      ThreadStart syncWork = () => 
         {
           
             Thread.CurrentThread.Priority = ThreadPriority.AboveNormal;
@@ -415,24 +415,24 @@ namespace Engineer
             Communication.protocolHandler.Login();
           
         };
-      Thread _t = new Thread(_s);
+      Thread syncThread = new Thread(syncWork);
       
-      _t.IsBackground = true;
+      syncThread.IsBackground = true;
       // Cancel and timeout record the reason first, then abort the worker, which lands in the
       // catch and finally above.
-      win.CancelClicked += (sss, e) =>
+      win.CancelClicked += (sender, e) =>
         {
           _sync_cancel_reason = ProtocolHandler.SyncStatus.UserCancel;
-          _t.Abort();
+          syncThread.Abort();
         };
       // This handler is added on every call and never removed, so handlers from earlier syncs stay
       // attached to the driver.
-      Communication.protocolHandler.ComDriver.CommunicationTimeOut += (a, b) =>
+      Communication.protocolHandler.ComDriver.CommunicationTimeOut += (sender, e) =>
         {
           _sync_cancel_reason = ProtocolHandler.SyncStatus.ComTimeOutCancel;
-          _t.Abort();
+          syncThread.Abort();
         };
-      _t.Start();
+      syncThread.Start();
     }
 
     /// <summary>

@@ -17,9 +17,9 @@ namespace Tools {
 		where T : Form
 		{
 			Form f;
-			foreach (string i in formPool.Keys) {
-				if (formPool[i] is T) {
-					f = formPool[i] as T;
+			foreach (string id in formPool.Keys) {
+				if (formPool[id] is T) {
+					f = formPool[id] as T;
 					f.TopMost = TopMost;
 					// Sending the form back is only done when clearing TopMost.
 					if (!TopMost) {
@@ -33,10 +33,10 @@ namespace Tools {
 		{
 			System.Collections.ObjectModel.Collection<string> res = new System.Collections.ObjectModel.Collection<string>();
 			Form f;
-			foreach (string i in formPool.Keys) {
-				f = formPool[i] as T;
+			foreach (string id in formPool.Keys) {
+				f = formPool[id] as T;
 				if ((f != null) && (f.TopMost)) {
-					res.Add(i);
+					res.Add(id);
 				}
 			}
 			return res;
@@ -44,16 +44,16 @@ namespace Tools {
 		public void CloseAll<T> ()
 		where T : Form
 		{
-			System.Collections.ObjectModel.Collection<string> f_s = new System.Collections.ObjectModel.Collection<string>();
+			System.Collections.ObjectModel.Collection<string> ids = new System.Collections.ObjectModel.Collection<string>();
 			// close all form
 			foreach (string id in formPool.Keys) {
 				if (formPool[id] as T != null) {
-					f_s.Add(id);
+					ids.Add(id);
 				} 
 			}
-			// Keys are copied into f_s first because Close can raise events that remove the form
+			// Keys are copied into ids first because Close can raise events that remove the form
 			// from the pool, and changing the dictionary while enumerating its keys would throw.
-			foreach (string id in f_s) {
+			foreach (string id in ids) {
 				formPool[id].Close();
 			}
 		}
@@ -72,16 +72,16 @@ namespace Tools {
 			return formPool.ContainsValue(f);
 		}
 				public void Remove(Form f) {
-			System.Collections.ObjectModel.Collection<string> ss = new System.Collections.ObjectModel.Collection<string>();
-			foreach (string s in formPool.Keys) {
-				if (formPool[s] == f) {
-					ss.Add(s);
+			System.Collections.ObjectModel.Collection<string> ids = new System.Collections.ObjectModel.Collection<string>();
+			foreach (string id in formPool.Keys) {
+				if (formPool[id] == f) {
+					ids.Add(id);
 				}
 			}
 			// Removal happens after the scan so the key enumeration is not modified while running;
 			// one form may sit under several ids.
-			foreach (string s in ss) {
-				formPool.Remove(s);
+			foreach (string id in ids) {
+				formPool.Remove(id);
 			}
 		}
 		public void BindBoundForms() {

@@ -23,15 +23,15 @@ namespace Engineer.Controller
         /// <summary>
         /// Index is a 0-based slot; indexes above 3 are ignored.
         /// </summary>
-        internal static void SetPassword(Int32 index, String s)
+        internal static void SetPassword(Int32 index, String password)
         {
             if (index > 3) return;
             // Normalised before comparing, so " abc" and "ABC" count as unchanged and do not
             // re-run the login prompt below.
-            s = s.Trim().ToUpper();
-            if (!String.Equals(_passwords[index], s))
+            password = password.Trim().ToUpper();
+            if (!String.Equals(_passwords[index], password))
             {
-                _passwords[index] = s;
+                _passwords[index] = password;
 
                 // A change to the last slot asks the user to log in again. Invoke runs this on the
                 // main form's UI thread. ShowDialog blocks, so PasswordEntered is called only

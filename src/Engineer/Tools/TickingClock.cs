@@ -38,20 +38,20 @@ namespace Engineer.Tools
 
         private void OnClockChanged()
         {
-            if (null != cf)
-                cf(this, _time);
+            if (null != _clockChanged)
+                _clockChanged(this, _time);
         }
 
         public bool ClockRunning { get { return null != _timer; } }
 
         public delegate void _ClockChangedHandler(object sender, DateTime dt);
-        private _ClockChangedHandler cf;
+        private _ClockChangedHandler _clockChanged;
         public event _ClockChangedHandler ClockChanged
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add { cf += value; }
+            add { _clockChanged += value; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove { cf -= value; }
+            remove { _clockChanged -= value; }
         }
 
     }

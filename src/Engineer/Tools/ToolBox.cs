@@ -104,13 +104,13 @@ namespace Engineer.Tools
         /// <param name="textcolor">The color of the font</param>
         public static void RenderTextFromRight(string text, Graphics g, Point p, Font f, Color textcolor)
         {
-            SizeF FontSize = g.MeasureString(text, f);
+            SizeF textSize = g.MeasureString(text, f);
             using (SolidBrush brush = new SolidBrush(textcolor))
             {
                 g.DrawString(text,
                              f,
                              brush,
-                             new PointF(p.X - FontSize.Width, p.Y));
+                             new PointF(p.X - textSize.Width, p.Y));
             }
         }
     }
