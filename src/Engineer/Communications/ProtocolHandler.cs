@@ -654,13 +654,13 @@ namespace Engineer.Communications
 
         public void SendNewPassword(int index, string password)
         {
-            byte[] tmp = ProtocolHandler.PrepareString(password);
+            byte[] passwordBytes = ProtocolHandler.PrepareString(password);
             byte[] sendpacket = new byte[1 + 1 + 12];
             sendpacket[0] = 0x04;
             sendpacket[1] = (byte)index;
             for (int i = 0; i < 12; i++)
             {
-                sendpacket[2 + i] = tmp[i];
+                sendpacket[2 + i] = passwordBytes[i];
             }
             this.ComDriver.StartSendingPacket(sendpacket);
         }
@@ -686,44 +686,44 @@ namespace Engineer.Communications
                 firmWareString = firmWareString.PadRight(12, ' ');
             }
 
-            float v = -1;
-            bool success = float.TryParse(firmWareString.Substring(3, 3), out v);
+            float version = -1;
+            bool success = float.TryParse(firmWareString.Substring(3, 3), out version);
             if (success)
             {
-                v /= 100f;
+                version /= 100f;
             }
             else
             {
-                v = -1;
+                version = -1;
             }
-            float w = -1;
-            success = float.TryParse(firmWareString.Substring(0, 3), out w);
+            float model = -1;
+            success = float.TryParse(firmWareString.Substring(0, 3), out model);
             if (success)
             {
                 // An unknown model sets the version to -1 but leaves DeviceType unchanged. Any
                 // version of -1 is reported as unknown, yet the event below is still set.
-                if (w == 818)
+                if (model == 818)
                 {
                     Static.DeviceType = DeviceType.Engi818;
                 }
-                else if (w == 418)
+                else if (model == 418)
                 {
                     Static.DeviceType = DeviceType.Engi418;
                 }
                 else
                 {
-                    v = -1;
+                    version = -1;
                 }
             }
             else
             {
-                v = -1;
+                version = -1;
             }
 
-            Static.FirmwareVersion = v;
-            if (v > 0)
+            Static.FirmwareVersion = version;
+            if (version > 0)
             {
-                EngDebug.WriteLine("Firmware version has been authenticated (version " + v + ")");
+                EngDebug.WriteLine("Firmware version has been authenticated (version " + version + ")");
             }
             else
             {
@@ -864,7 +864,7 @@ namespace Engineer.Communications
             {
                 packet[4] = (byte)filter.Q.Index;
             }
-            packet[5] = (filter.FilterType.Value == FilterType.Bypass) ? (byte)180 : (byte)filter.Gain.Index;
+            packet[5] = (filter.FilterType.Value == FilterType.Bypass) ? (byte)Constants.nullDbEqGain : (byte)filter.Gain.Index;
 
             this.ComDriver.StartSendingPacket(packet);
         }
@@ -990,18 +990,18 @@ namespace Engineer.Communications
             // 0x80. For example, index 19999 gives 20000, which splits into 1, 28 and 32. The
             // format holds values up to 128^3 - 1.
             uint delay = (uint)(phase_delay.Delay.Index + 1);
-            Byte lsb =
+            Byte highDigit =
                 (Byte)(Math.Floor((double)(delay / ((float)Math.Pow(2, 14)))));
-            Byte msb =
+            Byte middleDigit =
                 (Byte)(Math.Floor((delay % (Math.Pow(2, 14))) / (Math.Pow(2, 7))));
-            Byte lb =
+            Byte lowDigit =
                 (Byte)((delay % (Math.Pow(2, 14))) % (Math.Pow(2, 7)));
 
             byte[] packet = new byte[5];
             packet[0] = 0x11;
-            packet[1] = lsb;
-            packet[2] = msb;
-            packet[3] = lb;
+            packet[1] = highDigit;
+            packet[2] = middleDigit;
+            packet[3] = lowDigit;
             packet[4] = (byte)(phase_delay.Channel);
             this.ComDriver.StartSendingPacket(packet);
         }
@@ -1183,9 +1183,9 @@ namespace Engineer.Communications
         {
             if (index > 54) { return; }
 
-            byte[] tmp = ProtocolHandler.PrepareString(text);
+            byte[] textBytes = ProtocolHandler.PrepareString(text);
 
-            byte[] packet = new byte[2 + tmp.Length];
+            byte[] packet = new byte[2 + textBytes.Length];
 
             packet[0] = 0x21;
             packet[1] = (byte)index;
@@ -1194,9 +1194,9 @@ namespace Engineer.Communications
 
             int off = 2;
 
-            while (index < tmp.Length)
+            while (index < textBytes.Length)
             {
-                packet[off] = tmp[index++];
+                packet[off] = textBytes[index++];
                 off++;
             }
             this.ComDriver.StartSendingPacket(packet);
@@ -1222,8 +1222,7 @@ namespace Engineer.Communications
                 text = text.PadRight(12, ' ');
             }
 
-            byte[] tmp = Encoding.ASCII.GetBytes(text);
-            return tmp;
+            return Encoding.ASCII.GetBytes(text);
         }
 
         /// <summary>
@@ -1240,10 +1239,10 @@ namespace Engineer.Communications
             packet[2] = (byte)t;
 
 
-            byte[] tmp = ProtocolHandler.PrepareString(name);
+            byte[] nameBytes = ProtocolHandler.PrepareString(name);
             for (int i = 0; i < 12; i++)
             {
-                packet[3 + i] = tmp[i];
+                packet[3 + i] = nameBytes[i];
             }
             this.ComDriver.StartSendingPacket(packet);
         }
@@ -1779,7 +1778,7 @@ namespace Engineer.Communications
             eq.Tolerance.Index = (int)data[4];
             eq.MaxBoostIndex.Index = (int)data[5];
             eq.MaxCutIndex.Index = (int)data[6];
-            eq.ReactionThreshold.Index = (int)(6 - data[7]);
+            eq.ReactionThreshold.Index = 6 - data[7];
             eq.ReactionTime.Index = (int)data[8];
         }
 
@@ -1800,11 +1799,11 @@ namespace Engineer.Communications
             {
                 return;
             }
-            int minute = (int)data[2];
+            int slot = (int)data[2];
             // This decodes the byte built in SendSchedulerItem. 0x16 gives preset 5 and recurrence
             // 2. The other fields sit one position later than on the send side because of the
             // start byte: minute at 4, hour at 5, day at 7, month at 8 and year - 2000 at 9.
-            int presetIndex = (int)((data[3] >> 2) & 0x1F);
+            int presetIndex = (data[3] >> 2) & 0x1F;
             Recurrence recurrence = (Recurrence)(data[3] & 0x03);
             try
             {
@@ -1825,7 +1824,7 @@ namespace Engineer.Communications
                         {
                             if (p.Index == presetIndex)
                             {
-                                p.AddSchedulerItem(t, recurrence, minute);
+                                p.AddSchedulerItem(t, recurrence, slot);
                             }
                         }
                     }
@@ -1837,7 +1836,7 @@ namespace Engineer.Communications
             }
             // Data byte 2 is the slot that SendSchedulerItem puts in b[1]. Slot 15 is treated as
             // the last entry of the schedule table and releases the waiting sync step.
-            if (minute == 15)
+            if (slot == 15)
             {
                 ProtocolHandler.syncMileStone.Set();
             }
@@ -2011,8 +2010,7 @@ namespace Engineer.Communications
             }
             else if (index < 144 && index > 135)
             {
-                int z = index - 136;
-                Static.Workspace.Output.GetZoneGain(z).Gain.Index = gainIndex;
+                Static.Workspace.Output.GetZoneGain(index - 136).Gain.Index = gainIndex;
             }
         }
 
@@ -2025,47 +2023,47 @@ namespace Engineer.Communications
             int index = (int)data[2];
             // On the wire, 1 means muted, so it maps to Routed = false. SendGainNodeData writes
             // the inverse in the same way.
-            bool b = (data[3] == 0x01) ? false : true;
+            bool routed = (data[3] == 0x01) ? false : true;
 
             if (index < 96)
             {
-                Static.Workspace.RoutingData.MatrixNode(index).Routed.Value = b;
+                Static.Workspace.RoutingData.MatrixNode(index).Routed.Value = routed;
             }
             else if (index < 104)
             {
-                Static.Workspace.Output.GetOutputNodeByIndex(index).Routed.Value = b;
+                Static.Workspace.Output.GetOutputNodeByIndex(index).Routed.Value = routed;
             }
             else if (index < 130)
             {
-                Static.Workspace.Input.GetInputNodeByIndex(index).Routed.Value = b;
+                Static.Workspace.Input.GetInputNodeByIndex(index).Routed.Value = routed;
             }
             else if (index == 130)
             {
-                Static.Workspace.BassCreatorData.InputVolume.Routed.Value = b;
+                Static.Workspace.BassCreatorData.InputVolume.Routed.Value = routed;
             }
             else if (index == 131)
             {
-                Static.Workspace.BassCreatorData.OutputVolume.Routed.Value = b;
+                Static.Workspace.BassCreatorData.OutputVolume.Routed.Value = routed;
             }
             else if (index == 132)
             {
-                Static.Workspace.EngineerSimpleData.BassGain.Routed.Value = b;
+                Static.Workspace.EngineerSimpleData.BassGain.Routed.Value = routed;
             }
             else if (index == 133)
             {
-                Static.Workspace.EngineerSimpleData.TrebleGain.Routed.Value = b;
+                Static.Workspace.EngineerSimpleData.TrebleGain.Routed.Value = routed;
             }
             else if (index == 134)
             {
-                Static.Workspace.EngineerSimpleData.OverallGain.Routed.Value = b;
+                Static.Workspace.EngineerSimpleData.OverallGain.Routed.Value = routed;
             }
             else if (index == 135)
             {
-                Static.PresetPool.Workspace.Output.MasterGain.Routed.Value = b;
+                Static.PresetPool.Workspace.Output.MasterGain.Routed.Value = routed;
             }
             else if (index < 144 && index > 135)
             {
-                Static.Workspace.Output.GetZoneGain(index - 136).Routed.Value = b;
+                Static.Workspace.Output.GetZoneGain(index - 136).Routed.Value = routed;
             }
         }
 
@@ -2112,7 +2110,7 @@ namespace Engineer.Communications
             this._setCrossoverType(data[2], ref crossover);
 
             crossover.Frequency.Index = data[4];
-            crossover.Gain.Index = 180;
+            crossover.Gain.Index = Constants.nullDbEqGain;
         }
 
         /// <summary>
