@@ -31,50 +31,49 @@ namespace Engineer.Data
                     foreach (FieldInfo field in fields)
                     {
                         Type[] interfaces = field.FieldType.GetInterfaces();
-                            bool isa = field.FieldType.IsAssignableFrom(typeof(INotifiedDataChange));
 
                             // Decisions are made from the interfaces of the field's declared type,
                             // not from the value it holds.
-                            foreach (Type arrone in interfaces)
+                            foreach (Type interfaceType in interfaces)
                                 {
-                                    if (arrone == typeof(INotifiedDataChange) || arrone is INotifiedDataChange)
+                                    if (interfaceType == typeof(INotifiedDataChange) || interfaceType is INotifiedDataChange)
                                     {
-                                        var ycc = (field.GetValue(target) as INotifiedDataChange);
-                                        if (ycc != null)
+                                        var notifier = (field.GetValue(target) as INotifiedDataChange);
+                                        if (notifier != null)
                                         {
                                             // The handler sends the owning target, not the field
                                             // that changed. Binding the same object twice adds a
                                             // second handler, so each change would be sent twice.
-                                            ycc.PropertyChanged += (e, a) => target.SendData();
+                                            notifier.PropertyChanged += (e, a) => target.SendData();
                                         }
                                     }
-                                    if (arrone == typeof(IBaseDataContainer) || arrone is IBaseDataContainer)
+                                    if (interfaceType == typeof(IBaseDataContainer) || interfaceType is IBaseDataContainer)
                                     {
-                                        var ycc = (field.GetValue(target) as IBaseDataContainer);
-                                        if (ycc != null)
+                                        var container = (field.GetValue(target) as IBaseDataContainer);
+                                        if (container != null)
                                         {
                                             // Nested containers are bound recursively. A change in
                                             // a nested container sends that container's data, not
                                             // the outer target's.
-                                            BindToComdriver(ycc);
+                                            BindToComdriver(container);
                                         }
                                 
                                     }  
                             // Bind Dictionary-type data if we find any
 
-                                    if (arrone == typeof(ICollection) || arrone is ICollection)
+                                    if (interfaceType == typeof(ICollection) || interfaceType is ICollection)
                                     {
 
                                         // Handles collections: int-keyed dictionary entries are
                                         // unwrapped to their values, and other elements are
                                         // checked directly.
-                                        var collections = ((ICollection)field.GetValue(target));
-                                        if (! object.ReferenceEquals(collections, null))
+                                        var collection = ((ICollection)field.GetValue(target));
+                                        if (! object.ReferenceEquals(collection, null))
                                         {
-                                            var subscriptions = new object[collections.Count];
-                                            collections.CopyTo(subscriptions, 0);
+                                            var elements = new object[collection.Count];
+                                            collection.CopyTo(elements, 0);
 
-                                            foreach (var collected in collections)
+                                            foreach (var collected in collection)
                                             {
                                                 // Exceptions are swallowed per element, so one
                                                 // failing entry does not stop the others from being
@@ -85,12 +84,12 @@ namespace Engineer.Data
                                                     {
                                                         if(collected.GetType() == typeof(KeyValuePair<int, IBaseDataContainer>))
                                                         {
-                                                            var iterateover = (KeyValuePair<int, IBaseDataContainer>)collected;
+                                                            var containerEntry = (KeyValuePair<int, IBaseDataContainer>)collected;
                                                             try
                                                             {
                                                                 // A failure while binding one dictionary value is
                                                                 // ignored.
-                                                                BindToComdriver(iterateover.Value);
+                                                                BindToComdriver(containerEntry.Value);
                                                             }
                                                             catch (Exception)
                                                             {
@@ -98,27 +97,27 @@ namespace Engineer.Data
                                                         }
                                                         else if(collected.GetType() == typeof( KeyValuePair<int, INotifiedDataChange>))
                                                         {
-                                                            var iterateovertwo = (KeyValuePair<int, INotifiedDataChange>)collected;
-                                                            INotifiedDataChange eikay = (INotifiedDataChange)iterateovertwo.Value;
+                                                            var notifierEntry = (KeyValuePair<int, INotifiedDataChange>)collected;
+                                                            INotifiedDataChange valueNotifier = notifierEntry.Value;
                                                             // Changes to notifying dictionary values send the
                                                             // owning target.
-                                                            eikay.PropertyChanged += (o, e) => target.SendData();
+                                                            valueNotifier.PropertyChanged += (o, e) => target.SendData();
                                                         }
                                                         else
                                                         {
-                                                            var chkCollected = collected as IBaseDataContainer;
+                                                            var collectedContainer = collected as IBaseDataContainer;
 
-                                                            var hmcCollected = collected as INotifiedDataChange;
+                                                            var collectedNotifier = collected as INotifiedDataChange;
                                                             // An element can be both a container and a notifier.
                                                             // In that case it is bound recursively and also
                                                             // subscribed.
-                                                            if (chkCollected != null)
+                                                            if (collectedContainer != null)
                                                             {
-                                                                BindToComdriver(chkCollected);
+                                                                BindToComdriver(collectedContainer);
                                                             }
-                                                            if (hmcCollected != null)
+                                                            if (collectedNotifier != null)
                                                             {
-                                                                hmcCollected.PropertyChanged += (o, e) => target.SendData();
+                                                                collectedNotifier.PropertyChanged += (o, e) => target.SendData();
                                                             }
 
 
@@ -137,13 +136,13 @@ namespace Engineer.Data
                             {
 
 
-                                var yzz = (field.GetValue(target) as object[]);
-                                foreach (var ele in yzz)
+                                var array = (field.GetValue(target) as object[]);
+                                foreach (var element in array)
                                 {
-                                    var yc = ele as IBaseDataContainer;
-                                    if (yc != null)
+                                    var elementContainer = element as IBaseDataContainer;
+                                    if (elementContainer != null)
                                     {
-                                        BindToComdriver(yc);
+                                        BindToComdriver(elementContainer);
                                     }
                                 
                                 }

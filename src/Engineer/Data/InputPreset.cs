@@ -82,7 +82,7 @@ namespace Engineer.Data
             {
                 return GainNodes[i] as GainNode;
             }
-            GainNode returnValue = GetInputNode((int)i);
+            GainNode returnValue = GetInputNode(i);
             GainNodes.Add(i, returnValue);
             return returnValue;
         }

@@ -247,9 +247,7 @@ namespace Engineer.Data {
                 bool createRouting = false;
                 bool createEngineerAdvanced = false;
 
-                global::Engineer.Data.PresetType newType = value;
-
-                switch (newType){
+                switch (value){
                     case Data.PresetType.Complete:
                         createInput = true;
                         createOutput = true;

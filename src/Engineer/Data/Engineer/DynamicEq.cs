@@ -84,24 +84,24 @@ namespace Engineer.Data.Engineer
         };
 
         [NonSerialized()]
-        private PropertyChangedEventHandler cg;
+        private PropertyChangedEventHandler _propertyChanged;
 
 
         private void onPropertyChanged(string name)
         {
-            PropertyChangedEventHandler handler = cg;
+            PropertyChangedEventHandler handler = _propertyChanged;
             if (null != handler) handler(this, new PropertyChangedEventArgs(name));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public void UnHook()
         {
-            if (null != cg)
+            if (null != _propertyChanged)
             {
                 // Removes every subscriber one by one, leaving the event with no listeners.
-                Delegate[] fs = cg.GetInvocationList();
+                Delegate[] fs = _propertyChanged.GetInvocationList();
                 foreach (Delegate f in fs)
-                    cg -= f as PropertyChangedEventHandler;
+                    _propertyChanged -= f as PropertyChangedEventHandler;
             }
         }
         public void SendData()
@@ -132,9 +132,9 @@ namespace Engineer.Data.Engineer
         public event PropertyChangedEventHandler PropertyChanged
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add { cg += value; }
+            add { _propertyChanged += value; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove { cg -= value; }
+            remove { _propertyChanged -= value; }
         }
         public void BindToComdriver()
         {

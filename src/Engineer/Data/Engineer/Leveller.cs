@@ -60,16 +60,16 @@ namespace Engineer.Data.Engineer {
         /// initializers and constructors do not run when the binary formatter restores an object.
         /// </summary>
         public Leveller() {
-            BindCut();  
+            BindBoost();  
         }
 
         [System.Runtime.Serialization.OnDeserialized]
         void OnDeserialized(System.Runtime.Serialization.StreamingContext c)
         {
-            BindCut();
+            BindBoost();
         }
 
-        void BindCut() {
+        void BindBoost() {
             // Only MaxBoost changes are forwarded as property changes; the other indexes raise
             // nothing through this container.
             MaxBoostIndex.PropertyChanged += (sender, e) => { onPropertyChanged("MaxBoost"); };

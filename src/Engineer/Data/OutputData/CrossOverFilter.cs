@@ -59,7 +59,7 @@ namespace Engineer.Data.OutputData
         {
             // The default constructor sets the gain index to 180, the same value
             // SetFrequencyIndexAndAbsoluteGain forces.
-            this.Gain.Index = 180;
+            this.Gain.Index = Constants.nullDbEqGain;
         }
 
         public CrossOverFilter(byte index)
@@ -94,7 +94,7 @@ namespace Engineer.Data.OutputData
         {
             // Crossover gain is always forced to index 180, and the absoluteGain argument is
             // ignored.
-            Gain.Index = 180;
+            Gain.Index = Constants.nullDbEqGain;
             // Index 0 and indexes past the end of FrequencyDomain are ignored, and the frequency
             // stays as it was.
             if (target_frequencyIndex < Constants.FrequencyDomain.Length && target_frequencyIndex > 0)
@@ -199,9 +199,9 @@ namespace Engineer.Data.OutputData
         {
             // The old order is kept so the code can tell whether snapping actually changed
             // anything.
-            int dummy_order = _order;
+            int old_order = _order;
             DetermineOrder(order);
-            if (dummy_order != _order)
+            if (old_order != _order)
             {
                 // Setting OrderFix fires its handler, which goes back into the Order setter. That
                 // call does nothing, because the value already equals _order.

@@ -170,11 +170,11 @@ namespace Engineer.Data.OutputData
             }
         }
 
-        internal global::Engineer.Data.General.Limiter GetOutputLimiter(int _channel)
+        internal global::Engineer.Data.General.Limiter GetOutputLimiter(int channel)
         {
             // Channels are 1-based, limiter indexes 0-based: channel 1 gives index 0, channel 8
             // gives index 7.
-            int index = _channel - 1;
+            int index = channel - 1;
             return GetLimiterByIndex(index);
         }
 

@@ -35,14 +35,14 @@ namespace Engineer.Data.OutputData
 
         public void Paste(IBaseDataContainer data)
         {
-            PhaseDelay tmp = data as PhaseDelay;
-            if (null != tmp)
+            PhaseDelay source = data as PhaseDelay;
+            if (null != source)
             {
                 // Sending is held off while both values are copied, then SendData sends both once.
                 // A throw here leaves CanSend false.
                 Static.Communication.protocolHandler.ComDriver.CanSend = false;
-                Delay.Index = tmp.Delay.Index;
-                Phase.Value = tmp.Phase.Value;
+                Delay.Index = source.Delay.Index;
+                Phase.Value = source.Phase.Value;
                 Static.Communication.protocolHandler.ComDriver.CanSend = true;
                 SendData();
             }
@@ -73,8 +73,8 @@ namespace Engineer.Data.OutputData
                     {
                         // Entry i is i + 1 samples at 48 kHz, in ms, rounded to 5 places. i = 0
                         // gives 0.02083 and i = 511 gives 10.66667.
-                        float tmp = (float)(i + 1) * (1000.0f / 48000.0f);
-                        _delayrange[i] = (float)Math.Round(tmp, 5);
+                        float delayMs = (float)(i + 1) * (1000.0f / 48000.0f);
+                        _delayrange[i] = (float)Math.Round(delayMs, 5);
                     }
                 }
                 return _delayrange;

@@ -99,11 +99,11 @@ namespace Engineer.Data.Scheduler
         {
             if (PropertyChanged != null)
             {
-                Delegate[] dd = PropertyChanged.GetInvocationList();
+                Delegate[] handlers = PropertyChanged.GetInvocationList();
 
-                foreach (Delegate var in dd)
+                foreach (Delegate handler in handlers)
                 {
-                    this.PropertyChanged -= var as PropertyChangedEventHandler;
+                    this.PropertyChanged -= handler as PropertyChangedEventHandler;
                 }
             }
         }

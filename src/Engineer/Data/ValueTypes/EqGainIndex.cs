@@ -9,7 +9,7 @@ namespace Engineer.Data.ValueTypes
         /// <summary>
         /// EQ gains start at index 180 of the EQ gain table instead of nullDbGain.
         /// </summary>
-        public EqGainIndex(string name) : base(name) { this._index = 180; }
+        public EqGainIndex(string name) : base(name) { this._index = Constants.nullDbEqGain; }
 
         public override float[] GetRange()
         {

@@ -14,7 +14,7 @@ namespace Engineer.Data.Presets.RoutingData {
                 return 0f;
             }
         }
-        public MasterGainIndex(string n) : base(n) {
+        public MasterGainIndex(string name) : base(name) {
         }
     }
 }
