@@ -198,7 +198,7 @@ namespace Engineer.Controller
                 PhaseShift = PhaseShift / TWOPI;
                 PhaseShift = -PhaseShift;
             }
-            catch (Exception handle)
+            catch (Exception)
             {
 
                 PhaseShift = 0;
@@ -454,7 +454,7 @@ namespace Engineer.Controller
                 a1 = (float)(-1 * System.Math.Pow(power, -exponent));
                 a2 = (float)(0);
             }
-            catch (Exception handle)
+            catch (Exception)
             {
                 a0 = 1;
                 a1 = 1;
@@ -499,7 +499,7 @@ namespace Engineer.Controller
                 a1 = (float)(-1 * System.Math.Pow(power, -exponent));
                 a2 = (float)(0);
             }
-            catch (Exception handle)
+            catch (Exception)
             {
                 a0 = 1;
                 a1 = 1;
