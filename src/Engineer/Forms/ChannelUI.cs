@@ -24,7 +24,7 @@ namespace Engineer.Forms {
         public static int selectedEQorXover;
         private AudioPath path;
         private int _channel;
-        private ToolTip t;
+        private ToolTip toolTip;
         #endregion
 
         /// <summary>
@@ -35,14 +35,14 @@ namespace Engineer.Forms {
 
         #region Constructor
         public ChannelUi() {
-            t = new ToolTip();
+            toolTip = new ToolTip();
 
             InitializeComponent();
-            t.InitialDelay = 1000;
-            t.SetToolTip(btnStore, "Store output settings to disk");
-            t.SetToolTip(btnRead, "Load output settings from disk");
-            t.SetToolTip(btnCopy, "Copy output settings to clipboard");
-            t.SetToolTip(btnPaste, "Paste output settings from clipboard");
+            toolTip.InitialDelay = 1000;
+            toolTip.SetToolTip(btnStore, "Store output settings to disk");
+            toolTip.SetToolTip(btnRead, "Load output settings from disk");
+            toolTip.SetToolTip(btnCopy, "Copy output settings to clipboard");
+            toolTip.SetToolTip(btnPaste, "Paste output settings from clipboard");
             this.crossover = new EqContainer(EqContainer.InOutPut.CrossOver);
             this.crossover.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.crossover.BackColor = System.Drawing.SystemColors.Control;

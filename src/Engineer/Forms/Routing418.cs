@@ -59,7 +59,7 @@ namespace Engineer.Forms
 
 		private Engineer.EngControls.Base.EngCheckbox chk_in34_eng;
 		private Engineer.EngControls.Base.EngCheckbox chk_in12_eng;
-		private Engineer.EngControls.Base.BcrCheckbox chk_in56_bcr;
+		private Engineer.EngControls.Base.BcrCheckbox chk_eng_bcr;
 		private Engineer.EngControls.Base.BcrCheckbox chk_in34_bcr;
 		private Engineer.EngControls.Base.BcrCheckbox chk_in12_bcr;
 
@@ -103,7 +103,7 @@ namespace Engineer.Forms
 			this.chk_in12_eng = new Engineer.EngControls.Base.EngCheckbox();
 			this.btn_eng = new Glass.GlassButton();
 			this.bcrPanel = new System.Windows.Forms.Panel();
-			this.chk_in56_bcr = new Engineer.EngControls.Base.BcrCheckbox();
+			this.chk_eng_bcr = new Engineer.EngControls.Base.BcrCheckbox();
 			this.chk_in12_bcr = new Engineer.EngControls.Base.BcrCheckbox();
 			this.chk_in34_bcr = new Engineer.EngControls.Base.BcrCheckbox();
 			this.btn_bcr = new Glass.GlassButton();
@@ -451,7 +451,7 @@ namespace Engineer.Forms
 			// bcrPanel
 			// 
 			this.bcrPanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(80)))), ((int)(((byte)(80)))), ((int)(((byte)(80)))));
-			this.bcrPanel.Controls.Add(this.chk_in56_bcr);
+			this.bcrPanel.Controls.Add(this.chk_eng_bcr);
 			this.bcrPanel.Controls.Add(this.chk_in12_bcr);
 			this.bcrPanel.Controls.Add(this.chk_in34_bcr);
 			this.bcrPanel.Controls.Add(this.btn_bcr);
@@ -460,16 +460,16 @@ namespace Engineer.Forms
 			this.bcrPanel.Size = new System.Drawing.Size(85, 331);
 			this.bcrPanel.TabIndex = 66;
 			// 
-			// chk_in56_bcr
+			// chk_eng_bcr
 			// 
-			this.chk_in56_bcr.Checked = false;
-			this.chk_in56_bcr.ForeColor = System.Drawing.Color.White;
-			this.chk_in56_bcr.Location = new System.Drawing.Point(3, 166);
-			this.chk_in56_bcr.Name = "chk_in56_bcr";
-			this.chk_in56_bcr.Size = new System.Drawing.Size(80, 80);
-			this.chk_in56_bcr.TabIndex = 6;
-			this.chk_in56_bcr.Tag = "128";
-			this.chk_in56_bcr.CheckedChanged += new System.EventHandler(this.checkbox_bcr_checkChanged);
+			this.chk_eng_bcr.Checked = false;
+			this.chk_eng_bcr.ForeColor = System.Drawing.Color.White;
+			this.chk_eng_bcr.Location = new System.Drawing.Point(3, 166);
+			this.chk_eng_bcr.Name = "chk_eng_bcr";
+			this.chk_eng_bcr.Size = new System.Drawing.Size(80, 80);
+			this.chk_eng_bcr.TabIndex = 6;
+			this.chk_eng_bcr.Tag = "128";
+			this.chk_eng_bcr.CheckedChanged += new System.EventHandler(this.checkbox_bcr_checkChanged);
 			// 
 			// chk_in12_bcr
 			// 
@@ -909,7 +909,7 @@ namespace Engineer.Forms
 		}
 
 		private void checkbox_bcr_checkChanged(Object sender, EventArgs e) {
-			btn_bcr.BackColor = ((chk_in12_bcr.Checked || chk_in34_bcr.Checked || chk_in56_bcr.Checked || chk_in56_bcr.Checked) ? System.Drawing.Color.Lime : System.Drawing.Color.Black);
+			btn_bcr.BackColor = ((chk_in12_bcr.Checked || chk_in34_bcr.Checked || chk_eng_bcr.Checked) ? System.Drawing.Color.Lime : System.Drawing.Color.Black);
 		}
 
 		private void btn_bcr_click(Object sender, EventArgs e) {

@@ -1049,8 +1049,8 @@ namespace Engineer.Forms
 			{
 				// Output buttons carry zero-based Tags "0" to "7", so eButton1 opens
 				// "tab_output0"; the input buttons carry "1" to "8" instead.
-				string tag = "tab_output" + (sender as Control).Tag;
-				System.Windows.Forms.TabPage TabPage = form.SelectTab(tag);
+				string tabName = "tab_output" + (sender as Control).Tag;
+				System.Windows.Forms.TabPage TabPage = form.SelectTab(tabName);
 
 				if (TabPage != null) 
 				{
@@ -1079,8 +1079,8 @@ namespace Engineer.Forms
 
 			try 
 			{
-				string tag = "tab_output" + (sender as Control).Tag;
-				System.Windows.Forms.TabPage TabPage = form.SelectTab(tag);
+				string tabName = "tab_output" + (sender as Control).Tag;
+				System.Windows.Forms.TabPage TabPage = form.SelectTab(tabName);
 
 				if (TabPage != null) 
 				{
@@ -1108,8 +1108,8 @@ namespace Engineer.Forms
 			MainForm form = Static.FormsPool.GetForm<MainForm>(Formnames.MainForm);
 			try 
 			{
-				string tag = "tab_input" + (sender as Control).Tag;
-				form.SelectTab(tag);
+				string tabName = "tab_input" + (sender as Control).Tag;
+				form.SelectTab(tabName);
 			}
 			catch (NullReferenceException) 
 			{

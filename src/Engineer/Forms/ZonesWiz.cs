@@ -49,15 +49,15 @@ namespace Engineer.Forms
 			InitializeComponent();
 
             // Do bindings
-            foreach (var a in Controls)
+            foreach (var control in Controls)
             {
                 // Only direct children are visited, so a control moved into panel1 would stay
                 // unbound. The index comes from Tag, not the name: boundZoneSelect1 has Tag "0". A
                 // missing or non-numeric Tag makes int.Parse throw.
-                if (a is BoundZoneSelect) (a as BoundZoneSelect).Bind(PresetPool.ProjectData.GetOutputChannel(int.Parse((a as BoundZoneSelect).Tag as string)));
-                if (a is BindingTextbox) (a as BindingTextbox).Bind(PresetPool.ProjectData.GetZoneName(int.Parse((a as BindingTextbox).Tag as string)).NameString);
+                if (control is BoundZoneSelect) (control as BoundZoneSelect).Bind(PresetPool.ProjectData.GetOutputChannel(int.Parse((control as BoundZoneSelect).Tag as string)));
+                if (control is BindingTextbox) (control as BindingTextbox).Bind(PresetPool.ProjectData.GetZoneName(int.Parse((control as BindingTextbox).Tag as string)).NameString);
                 // The header captions are plain Labels, so their Tag "0" is never read.
-                if (a is Engi.BindingLabel) (a as Engi.BindingLabel).Bind(PresetPool.ProjectData.GetOutputLabel(int.Parse((a as Engi.BindingLabel).Tag as string)).NameString);
+                if (control is Engi.BindingLabel) (control as Engi.BindingLabel).Bind(PresetPool.ProjectData.GetOutputLabel(int.Parse((control as Engi.BindingLabel).Tag as string)).NameString);
             }
 		}
 		

@@ -1215,10 +1215,10 @@ namespace Engineer.Wizzards
                 {
                     // Tags hold channel numbers "1" to "8". A non-numeric Tag throws
                     // FormatException.
-                    Int32 buffer = Convert.ToInt16( b.Tag );
+                    Int32 channel = Convert.ToInt16( b.Tag );
                     // A channel whose master is another channel counts as a slave, and its control
                     // is disabled.
-                    if( LinkedOutputs[buffer] != buffer)
+                    if( LinkedOutputs[channel] != channel)
                     {
                         b.Enabled = false;
                     }
@@ -1260,8 +1260,8 @@ namespace Engineer.Wizzards
                 CheckBox b = con as CheckBox;
                 if( b != null && b.Tag != null )
                 {
-                    Int32 buffer = Convert.ToInt16( b.Tag );
-                    if( LinkedInputs[buffer] != buffer )
+                    Int32 channel = Convert.ToInt16( b.Tag );
+                    if( LinkedInputs[channel] != channel )
                     {
                         b.Enabled = false;
 
@@ -1348,8 +1348,7 @@ namespace Engineer.Wizzards
             {
                 CheckBox cb = sender as CheckBox;
                 Int32 column, row;
-                TableLayoutPanelCellPosition tlpcp = output_table.GetPositionFromControl( cb );
-                column = tlpcp.Column;
+                column = output_table.GetPositionFromControl( cb ).Column;
                 row = output_table.GetPositionFromControl( cb ).Row;
 
                 if( cb.Checked )
@@ -1379,8 +1378,7 @@ namespace Engineer.Wizzards
             {
                 CheckBox cb = sender as CheckBox;
                 Int32 column, row;
-                TableLayoutPanelCellPosition tlpcp = input_table.GetPositionFromControl( cb );
-                column = tlpcp.Column;
+                column = input_table.GetPositionFromControl( cb ).Column;
                 row = input_table.GetPositionFromControl( cb ).Row;
 
                 if( cb.Checked )
