@@ -161,7 +161,7 @@ namespace Engineer.Eq
             // |minGain| / (|max| + |min|). For example, max 12 and min -24 give 24 / 36 = 0.667.
             // When both are zero this divides by zero.
             float windowHeight = Math.Abs(this._maxGain) + Math.Abs(this._minGain);
-            float gradientZeroLevel = Math.Abs(_minGain) / (float)windowHeight;
+            float gradientZeroLevel = Math.Abs(_minGain) / windowHeight;
             // Positions must rise from 0 to 1 and match the three colours one for one.
             blend.Positions = new float[] { 0, gradientZeroLevel, 1 };
             blend.Colors = colors;
@@ -190,15 +190,14 @@ namespace Engineer.Eq
             e.Graphics.FillRectangle(brush, this.ClientRectangle);
             foreach (var frequency in Constants.gridFrequencyDomain)
             {
-                float pixelX = (float)frequency;
-                pixelX = FrequencyToPixel(pixelX);
+                float pixelX = FrequencyToPixel(frequency);
                 float size = 1;
 
                 using (Pen gridPen = new Pen(Constants.AGGREGATE_GRID, size))
                     e.Graphics.DrawLine(gridPen,
                         pixelX, 0,
                         pixelX, this.Height);
-                string Grid_text = NumericTools.DoubleToKSring((float)frequency);
+                string Grid_text = NumericTools.DoubleToKSring(frequency);
                 Size dims = TextRenderer.MeasureText(Grid_text, this.Font);
                 // The label is drawn to the left of its grid line.
                 e.Graphics.DrawString(Grid_text, this.Font, Brushes.Black,
@@ -208,9 +207,8 @@ namespace Engineer.Eq
                         )
                     );
             }
-            foreach (var gain in Constants.gridGain)
+            foreach (float gainValue in Constants.gridGain)
             {
-                float gainValue = (float)gain;
                 // Gain lines exactly at the limits are skipped.
                 if (gainValue < _maxGain && gainValue > _minGain)
                 {
@@ -230,7 +228,7 @@ namespace Engineer.Eq
                 }
             }
             //Draw zero line
-            int y_null = (int)((float)(Math.Abs(this._maxGain) / windowHeight) * this.Height);
+            int y_null = (int)(Math.Abs(this._maxGain) / windowHeight * this.Height);
             // Integer division sets the pen width, so a 300 px control gets width 1.
             using (Pen zeroPen = new Pen(Constants.GRIDZERO, this.Height / 200))
                 e.Graphics.DrawLine(zeroPen,
@@ -254,7 +252,7 @@ namespace Engineer.Eq
                 }
                 finally
                 {
-                    if (Small != null) ((IDisposable)Small).Dispose();
+                    if (Small != null) Small.Dispose();
                 }
             }
 
@@ -274,8 +272,8 @@ namespace Engineer.Eq
                             {
                                 // x is linear in bin index. The last bin lands at width * (n - 1) / n,
                                 // not at the right edge.
-                                float x = (float)((float)i / (float)domain * (float)width);
-                                float y = (float)(this.GainToPixels(this._spectra[channel][i]));
+                                float x = i / domain * width;
+                                float y = this.GainToPixels(this._spectra[channel][i]);
                                 points[i] = new PointF(x, y);
                             }
                         
@@ -316,16 +314,15 @@ namespace Engineer.Eq
             PointF[] p_points = new PointF[Constants.FrequencyDomain.Length];
             for (int i = 0; i < Constants.FrequencyDomain.Length; i++)
             {
-                var j = (Single)i;
-                var x = (float)(j / domein * breedte);
+                var x = i / domein * breedte;
                 p_points[i] = new PointF(x, 0);
             }
-            var _p_spectrum = this._phase_spectra[target];
+            var phaseSpectrum = this._phase_spectra[target];
             for (int i = 0; i < Constants.FrequencyDomain.Length; i++)
             {
                 try
                 {
-                    float fase = (float)_p_spectrum[i];
+                    float fase = phaseSpectrum[i];
                     p_points[i] = new PointF(p_points[i].X, fase + p_points[i].Y);
                 }
                 catch (Exception) { }

@@ -13,7 +13,7 @@ namespace Engineer.UIComponents {
     class VuLimiter : VuBar {
         protected int _time_out = 10000; //10s -> dirty hack to fix cardioid display issue (no timeout for limiter display anymore)
 
-        Pen pp = new Pen(Color.FromArgb(175, 175, 175));
+        Pen gridPen = new Pen(Color.FromArgb(175, 175, 175));
 
         /// <summary>
         /// Creates a new instance of <see cref="VuLimiter" />
@@ -80,7 +80,7 @@ namespace Engineer.UIComponents {
 
                 for (int i = 3; i <= domain; i += 3) {
                     float y = ((float)i / (float)domain) * Height;
-                    g.DrawLine(pp, new PointF(0, y), new PointF(Width, y));
+                    g.DrawLine(gridPen, new PointF(0, y), new PointF(Width, y));
                 }
 
                 g.DrawRectangle(Pens.Black, new Rectangle(0, 0, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1));
@@ -98,7 +98,7 @@ namespace Engineer.UIComponents {
             g.FillRectangle(this.brush, horizontalBounds);
             for (int i = 3; i <= domain; i += 3) {
                 float x = ((float)i / (float)domain) * Width;
-                g.DrawLine(pp, new PointF(x, 0), new PointF(x, Height));
+                g.DrawLine(gridPen, new PointF(x, 0), new PointF(x, Height));
             }
             g.DrawRectangle(Pens.Black, new Rectangle(0, 0, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1));
         }

@@ -9,11 +9,6 @@ using Engineer.Forms;
 using static Engineer.Static;
 using Engineer.Tools;
 using Engineer.Data;
-using Torvora.Engineer;
-using Engineer.Data.OutputData;
-using Engineer.Forms;
-using Engineer.Tools;
-using Engineer.Data;
 
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
@@ -288,11 +283,11 @@ namespace Torvora.Eq
                 {
                     if (this.ClientRectangle.Size.Width > 0)
                     {
-                        float total = Math.Abs((float)_maxGain) +
-                            Math.Abs((float)_minGain);
+                        float total = Math.Abs(_maxGain) +
+                            Math.Abs(_minGain);
                         // The -90 degree brush runs upward, so the stop is the fraction of the
                         // height below 0 dB, e.g. 27.5 / (15 + 27.5) ≈ 0.647.
-                        float zero = Math.Abs((float)_minGain) / total;
+                        float zero = Math.Abs(_minGain) / total;
 
                         blend.Positions = new Single[] { 0.0f, zero, 1.0f };
                         blend.Colors = backColors;
@@ -539,10 +534,10 @@ namespace Torvora.Eq
             DrawGrid(e);
 
             //Determine the Y position of Gain = 0
-            float total = Math.Abs((float)_maxGain) +
-                            Math.Abs((float)_minGain);
+            float total = Math.Abs(_maxGain) +
+                            Math.Abs(_minGain);
             // Row of 0 dB, e.g. 15 / 42.5 * 425 = 150 pixels from the top.
-            int y_null = (int)((float)Math.Abs(_maxGain) / total * Height);
+            int y_null = (int)(Math.Abs(_maxGain) / total * Height);
 
             //Add a 0.0 db line
             e.Graphics.DrawLine(new Pen(Constants.GRIDZERO, (float)(Height / 200)),
@@ -588,10 +583,8 @@ namespace Torvora.Eq
             {
                 try
                 {
-                    int index = n;                           //float index
-
                     //the horizontal position of the drawing point
-                    float x = (float)((float)index / domein * breedte);
+                    float x = n / domein * breedte;
 
                     //the current gain for we want to draw in dB
                     float y = GainToPixels(_spectrum[n]);
@@ -721,9 +714,8 @@ namespace Torvora.Eq
         {
             // The vertical lines are placed at the nearest point of the frequency table, so they
             // share the spacing of the curve.
-            foreach (Double d in Constants.gridFrequencyDomain)
+            foreach (float f in Constants.gridFrequencyDomain)
             {
-                float f = (float)d;
                 float x = FrequencyToPixel(f);
                 float width = 1;
 
@@ -736,9 +728,8 @@ namespace Torvora.Eq
                             Height - textsize.Height));
             }
 
-            foreach (Double d in Constants.gridGain)
+            foreach (float gain in Constants.gridGain)
             {
-                float gain = (float)d;
                 // Only gain lines strictly inside the current range are drawn; the limits
                 // themselves get no line.
                 if (gain < _maxGain && gain > _minGain)
@@ -780,12 +771,10 @@ namespace Torvora.Eq
             {
                 try
                 {
-                    int index = n;                           //float index
-
                     //the horizontal position of the drawing point
-                    float x = (float)((float)index / domein * breedte);
+                    float x = n / domein * breedte;
 
-                    float y = (float)GainToPixels(f.GetSpectrum()[n]);
+                    float y = GainToPixels(f.GetSpectrum()[n]);
 
                     //the spectrum
                     shape[n] = new PointF(x, y);
@@ -851,10 +840,8 @@ namespace Torvora.Eq
         {
             for (int n = 0; n < Constants.FrequencyDomain.Length; n++)
             {
-                int index = n;                           //float index
-
                 //the horizontal position of the drawing point
-                float x = (float)((float)index / domein * breedte);
+                float x = n / domein * breedte;
 
                 shape[n] = new PointF(x, 0);
             }
@@ -864,7 +851,7 @@ namespace Torvora.Eq
                 {
                     try
                     {
-                        float y = (float)f.GetPhaseSpectrum()[n];
+                        float y = f.GetPhaseSpectrum()[n];
                         // Phase is wrapped into -0.5..0.5, read as a fraction of a cycle, and then
                         // mapped onto 0..2*y_null; 0 lands on the 0 dB row.
                         if (y > 0.5)
@@ -902,10 +889,8 @@ namespace Torvora.Eq
             //calculate the size of the shape
             for (int n = 0; n < Constants.FrequencyDomain.Length; n++)
             {
-                int index = n;                           //float index
-
                 //the horizontal position of the drawing point
-                float x = (float)((float)index / domein * breedte);
+                float x = n / domein * breedte;
 
                 shape[n] = new PointF(x, 0);
             }
@@ -918,7 +903,7 @@ namespace Torvora.Eq
                     {
                         try
                         {
-                            float y = (float)f.GetPhaseSpectrum()[n];
+                            float y = f.GetPhaseSpectrum()[n];
                             shape[n] =
                                 new PointF(shape[n].X, y + shape[n].Y);
                         }
@@ -974,7 +959,7 @@ namespace Torvora.Eq
                         ((float)Width / (float)Constants.FrequencyDomain.Length));
 
                     // The handle Y is the filter's gain clamped to the visible range.
-                    int y = (int)GainToPixels((float)f.Gain.Value);
+                    int y = (int)GainToPixels(f.Gain.Value);
 
                     filter_tops[f] = new Point(x, y);
                 }
