@@ -3,7 +3,7 @@
 
 This is NOT the real device and contains none of its firmware. It is a small
 emulator that answers the unit's RS-232 protocol, as the editor in src/ speaks
-it (see shared/PROTOCOL.md), over a pseudo-terminal. A symlink COM<n> in --dir
+it, over a pseudo-terminal. A symlink COM<n> in --dir
 points at the pty's slave side; start the editor in that directory and let it
 open port n. Every frame in both directions is logged, so a human can check
 that edits reach the "unit".

@@ -129,7 +129,10 @@ namespace Engineer.Tests
             return true;
         }
 
-        private static IEnumerable<Control> All(Control c)
+        /// <summary>
+        /// Every control inside a control, at any depth.
+        /// </summary>
+        internal static IEnumerable<Control> All(Control c)
         {
             foreach (Control x in c.Controls)
             {

@@ -98,7 +98,7 @@ namespace Engineer.Tests
             SecurityControl.AccessLevel.Value = 0;
             App.Answer = f =>
             {
-                Button next = Controls(f).OfType<Button>().FirstOrDefault(b => b.Visible && b.Enabled && (b.Text.StartsWith("Next") || b.Text == "Finish"));
+                Button next = App.All(f).OfType<Button>().FirstOrDefault(b => b.Visible && b.Enabled && (b.Text.StartsWith("Next") || b.Text == "Finish"));
                 if (next == null) return false;
                 next.PerformClick();
                 return false;
@@ -123,7 +123,7 @@ namespace Engineer.Tests
                 App.Answer = f =>
                 {
                     if (!(f is LoadFileWizzard)) return App.Reply(f, DialogResult.OK);
-                    Controls(f).OfType<Button>().First(b => b.Visible && b.Enabled && (b.Text.StartsWith("Next") || b.Text == "Finish")).PerformClick();
+                    App.All(f).OfType<Button>().First(b => b.Visible && b.Enabled && (b.Text.StartsWith("Next") || b.Text == "Finish")).PerformClick();
                     return false;
                 };
                 App.OnUi(() => new LoadFileWizzard());
@@ -132,15 +132,6 @@ namespace Engineer.Tests
                 Assert.Same(pool, Static.PresetPool);
                 System.Threading.Thread.Sleep(1000);
                 Assert.Equal(0, unit.Count("ERASE"));
-            }
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> Controls(Control c)
-        {
-            foreach (Control x in c.Controls)
-            {
-                yield return x;
-                foreach (Control y in Controls(x)) yield return y;
             }
         }
 

@@ -14,7 +14,7 @@ using Xunit;
 namespace Engineer.Tests
 {
     /// <summary>
-    /// The jobs that talk to the unit, against the stand-in.
+    /// What the editor does with the unit, against the stand-in.
     /// </summary>
     public class UnitTests : IDisposable
     {
@@ -226,7 +226,7 @@ namespace Engineer.Tests
             Trace.Listeners.Add(listener);
             EngDebug.WriteLine("tracing works");
             Trace.Listeners.Remove(listener);
-            var console = typeof(DebugConsoleListener).GetField("dc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(listener) as DebugConsole;
+            var console = App.Field<DebugConsole>(listener, "dc");
             Assert.True(App.WaitFor(() => console.Controls[0].Text.Contains("Status: tracing works"), 10));
             App.OnUi(() => console.Dispose());
         }
